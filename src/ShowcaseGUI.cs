@@ -9,7 +9,7 @@ public class ShowcaseGUI : MonoBehaviour
     void Start()
     {
         // Only one instance stays across scene loads; a duplicate is destroyed.
-        if (instance) Destroy(gameObject);
+        if (instance) { Destroy(gameObject); return; }
         instance = this;
         DontDestroyOnLoad(gameObject);
         // Applies the tile reset to the scene already loaded.

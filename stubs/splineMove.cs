@@ -1,5 +1,6 @@
 // Stand-in for Simple Waypoint System's splineMove (namespace SWS): moves its object along the
-// straight segments between its waypoints at `speed` units a second, through a DOTween tween.
+// straight segments between its waypoints at `speed` units a second, facing along the path,
+// through a DOTween tween.
 using System.Collections;
 using DG.Tweening;
 using UnityEngine;
@@ -19,19 +20,24 @@ namespace SWS
             for (int i = 0; i < p.Length; i++) p[i] = waypoints[i].position;
             float length = 0;
             for (int i = 1; i < p.Length; i++) length += Vector3.Distance(p[i - 1], p[i]);
-            tween = DOTween.Add(this, length / speed, f => transform.position = At(p, length * f)).SetEase(Ease.Linear);
-            if (p.Length > 0) transform.position = p[0];
+            tween = DOTween.Add(this, length / speed, f => Place(p, length * f)).SetEase(Ease.Linear);
+            Place(p, 0);
         }
 
-        static Vector3 At(Vector3[] p, float distance)
+        /// <summary>Puts the object at distance along the path, facing along its segment.</summary>
+        void Place(Vector3[] p, float distance)
         {
             for (int i = 1; i < p.Length; i++)
             {
                 float d = Vector3.Distance(p[i - 1], p[i]);
-                if (distance <= d && d > 0) return Vector3.Lerp(p[i - 1], p[i], distance / d);
+                if ((distance <= d || i == p.Length - 1) && d > 0)
+                {
+                    transform.position = Vector3.Lerp(p[i - 1], p[i], distance / d);
+                    transform.rotation = Quaternion.LookRotation(p[i] - p[i - 1]);
+                    return;
+                }
                 distance -= d;
             }
-            return p[p.Length - 1];
         }
 
         public void Pause(float seconds)
