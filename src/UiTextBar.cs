@@ -92,6 +92,7 @@ public class UiTextBar : MonoBehaviour {
 		}else if(muteOn){
 
 			PlayAuio();
+			muteOn=false;
 		}
 
 

@@ -201,7 +201,7 @@ namespace UnityEngine
         public string url { get; }
         public bool isDone { get { return task.IsCompleted; } }
         public string text { get { return task.IsCompletedSuccessfully ? task.Result : ""; } }
-        public string error { get { return !task.IsCompleted || task.IsCompletedSuccessfully ? null : task.Exception.GetBaseException().Message; } }
+        public string error { get { return !task.IsCompleted || task.IsCompletedSuccessfully ? null : (task.Exception?.GetBaseException().Message ?? "Request timeout"); } }
         public void Dispose() { }
     }
 
