@@ -117,6 +117,7 @@ namespace UnityEngine
             }
             var c = (Component)Activator.CreateInstance(type, true);
             c.go = this;
+            (c as BoxCollider)?.Fit();
             components.Add(c);
             Host.Added(c);
             return c;

@@ -118,6 +118,16 @@ namespace UnityEngine
     {
         public Vector3 center = Vector3.zero;
         public Vector3 size = Vector3.one;
+        /// <summary>As when added in Unity: the box around the object's mesh, if it has one.</summary>
+        internal void Fit()
+        {
+            Mesh m = GetComponent<MeshFilter>()?.sharedMesh;
+            if (!m || m.vertices.Length == 0) return;
+            Vector3 min = m.vertices[0], max = min;
+            foreach (Vector3 v in m.vertices) { min = Vector3.Min(min, v); max = Vector3.Max(max, v); }
+            center = (min + max) * 0.5f;
+            size = max - min;
+        }
         internal override bool Hit(Ray ray, out RaycastHit hit)
         {
             hit = default(RaycastHit);
