@@ -4,7 +4,7 @@ using System.Xml;
 using System.Xml.Serialization;
 
 [XmlRoot("MonsterCollection")]
-public class MonsterContainer : MonoBehaviour 
+public class MonsterContainer
 {
 	[XmlArray("Monsters"),XmlArrayItem("Monster")]
 	public int[] Monsters;

@@ -20,6 +20,15 @@ public class UiPlanas : MonoBehaviour {
 	void Start () {
 	
 	}
+
+	void Update () {
+		if(search){
+			Search();
+			PakeistiReiksmes(knopkesLayout, shopText, textSize);
+			PakeistiReiksmes(knopkesLegenda, true, textSize);
+			search = false;
+		}
+	}
 	
 	void Search(){
 		knopkesLayout = uiParduotuve.GetComponentsInChildren<UiText> ();
