@@ -4,11 +4,11 @@ using Xunit;
 
 public class ScenesTests : Scene
 {
-    // J1: the persistent UiLoader walks the scene groups through Application.LoadLevel.
-    [Fact]
-    public void NextLoadsTheNextGroupAndBackReturns()
+    Text info;
+
+    // Two scene groups; each scene holds the UI object with UiControl and UiLoader, as the app's do.
+    UiLoader TwoGroups()
     {
-        Text info = null;
         System.Action ui = () =>
         {
             var root = Go("UI");
@@ -25,7 +25,14 @@ public class ScenesTests : Scene
         Host.AddScene(1, ui);
         Host.Load(0);
         Host.Frame();
-        var first = Object.FindObjectsOfType<UiLoader>()[0];
+        return Object.FindObjectsOfType<UiLoader>()[0];
+    }
+
+    // J1: the persistent UiLoader walks the scene groups through Application.LoadLevel.
+    [Fact]
+    public void NextLoadsTheNextGroupAndBackReturns()
+    {
+        UiLoader first = TwoGroups();
 
         first.Next();
         Host.Frames(2);
@@ -39,5 +46,23 @@ public class ScenesTests : Scene
         Host.Frames(2);
         Assert.Equal(0, Application.loadedLevel);
         Assert.Equal("0.0-A0", info.text);
+    }
+
+    // J1: in a player build Escape goes back one step, and quits at the root.
+    [Fact]
+    public void EscapeGoesBackThenQuitsAtTheRoot()
+    {
+        TwoGroups().Next();
+        Host.Frames(2);
+
+        foreach (bool quits in new[] { false, true })
+        {
+            Input.SetKey(KeyCode.Escape, true);
+            Host.Frame();
+            Input.SetKey(KeyCode.Escape, false);
+            Host.Frame();
+            Assert.Equal(0, Application.loadedLevel);
+            Assert.Equal(quits, Host.quit);
+        }
     }
 }
