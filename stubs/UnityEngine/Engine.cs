@@ -33,7 +33,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
     }
 
@@ -179,7 +178,7 @@ namespace UnityEngine
         public override string ToString() { return content; }
     }
 
-    public class WWW : IDisposable
+    public class WWW
     {
         readonly System.Threading.Tasks.Task<string> task;
         public WWW(string url)
@@ -202,7 +201,6 @@ namespace UnityEngine
         public bool isDone { get { return task.IsCompleted; } }
         public string text { get { return task.IsCompletedSuccessfully ? task.Result : ""; } }
         public string error { get { return !task.IsCompleted || task.IsCompletedSuccessfully ? null : (task.Exception?.GetBaseException().Message ?? "Request timeout"); } }
-        public void Dispose() { }
     }
 
     public static class GUI

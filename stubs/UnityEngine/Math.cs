@@ -69,11 +69,6 @@ namespace UnityEngine
             if (denom < 1e-15f) return 0f;
             return MathF.Acos(Mathf.Clamp(Dot(from, to) / denom, -1f, 1f)) * Mathf.Rad2Deg;
         }
-        public static Vector3 Project(Vector3 v, Vector3 n)
-        {
-            float s = Dot(n, n);
-            return s < Mathf.Epsilon ? zero : n * (Dot(v, n) / s);
-        }
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
@@ -235,34 +230,15 @@ namespace UnityEngine
         public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => v < 0f ? 0f : v > 1f ? 1f : v;
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-        public static float LerpAngle(float a, float b, float t) => a + DeltaAngle(a, b) * Clamp01(t);
-        public static float InverseLerp(float a, float b, float v) => a != b ? Clamp01((v - a) / (b - a)) : 0f;
         public static float Round(float f) => MathF.Round(f);
-        public static int RoundToInt(float f) => (int)MathF.Round(f);
-        public static int FloorToInt(float f) => (int)MathF.Floor(f);
-        public static int CeilToInt(float f) => (int)MathF.Ceiling(f);
         public static float Floor(float f) => MathF.Floor(f);
-        public static float Ceil(float f) => MathF.Ceiling(f);
         public static float Sqrt(float f) => MathF.Sqrt(f);
         public static float Sin(float f) => MathF.Sin(f);
         public static float Cos(float f) => MathF.Cos(f);
         public static float Tan(float f) => MathF.Tan(f);
-        public static float Asin(float f) => MathF.Asin(f);
-        public static float Acos(float f) => MathF.Acos(f);
-        public static float Atan(float f) => MathF.Atan(f);
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
-        public static float Pow(float f, float p) => MathF.Pow(f, p);
-        public static float Sign(float f) => f >= 0f ? 1f : -1f;
         public static float Repeat(float t, float length) => Clamp(t - MathF.Floor(t / length) * length, 0f, length);
         public static float PingPong(float t, float length) => length - MathF.Abs(Repeat(t, length * 2f) - length);
-        public static bool Approximately(float a, float b) => MathF.Abs(b - a) < MathF.Max(1e-6f * MathF.Max(MathF.Abs(a), MathF.Abs(b)), Epsilon * 8f);
-        public static float MoveTowards(float current, float target, float maxDelta) =>
-            MathF.Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
-        public static float DeltaAngle(float current, float target)
-        {
-            float d = Repeat(target - current, 360f);
-            return d > 180f ? d - 360f : d;
-        }
     }
 
     public struct Color : IEquatable<Color>
@@ -279,8 +255,6 @@ namespace UnityEngine
         public static Color grey => gray;
         public static Color yellow => new Color(1f, 0.92156863f, 0.015686275f, 1f);
         public static Color clear => new Color(0f, 0f, 0f, 0f);
-        public static Color cyan => new Color(0f, 1f, 1f, 1f);
-        public static Color magenta => new Color(1f, 0f, 1f, 1f);
         public static Color Lerp(Color x, Color y, float t)
         {
             t = Mathf.Clamp01(t);

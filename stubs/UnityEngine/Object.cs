@@ -29,12 +29,10 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Host.Instantiate(original, position, rotation); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Host.Instantiate(original, null, null); }
         public static void Destroy(Object obj) { if (Alive(obj)) Host.toDestroy.Add(obj); }
-        public static void DestroyImmediate(Object obj) { if (Alive(obj)) Host.DestroyNow(obj); }
         public static T[] FindObjectsOfType<T>() where T : Component
         {
             return Host.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).Where(c => !c.destroyed).ToArray();
         }
-        public static T FindObjectOfType<T>() where T : Component { return FindObjectsOfType<T>().FirstOrDefault(); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -65,7 +63,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && (tr.parentT == null || tr.parentT.go.activeInHierarchy); } }
-        public bool isStatic { get; set; }
         public void SetActive(bool value)
         {
             bool was = activeInHierarchy;
@@ -78,7 +75,6 @@ namespace UnityEngine
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
 
         public T GetComponent<T>() where T : class
         {
@@ -127,11 +123,6 @@ namespace UnityEngine
         {
             return Host.objects.FirstOrDefault(g => !g.destroyed && !g.prefab && g.name == name && g.activeInHierarchy);
         }
-        public static GameObject FindWithTag(string tag)
-        {
-            return Host.objects.FirstOrDefault(g => !g.destroyed && !g.prefab && g.tag == tag && g.activeInHierarchy);
-        }
-        public bool CompareTag(string t) { return tag == t; }
     }
 
     public class Component : Object
@@ -148,13 +139,11 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() where T : class { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() where T : class { return go.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return go.GetComponentsInChildren<T>(includeInactive); }
-        public bool CompareTag(string t) { return go.tag == t; }
     }
 
     public class Behaviour : Component
     {
         public bool enabled = true;
-        public bool isActiveAndEnabled { get { return enabled && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -169,12 +158,10 @@ namespace UnityEngine
             var m = GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
             return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
-        public void StopAllCoroutines() { foreach (Coroutine r in routines) r.done = true; }
     }
 
     public class Transform : Component, IEnumerable
     {
-        internal GameObject goT { get { return go; } }
         internal Transform parentT;
         internal readonly List<Transform> children = new List<Transform>();
         Vector3 lp = Vector3.zero, ls = Vector3.one;
@@ -199,7 +186,6 @@ namespace UnityEngine
         public Vector3 lossyScale { get { return parentT == null ? ls : Vector3.Scale(parentT.lossyScale, ls); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -212,8 +198,6 @@ namespace UnityEngine
             q = Quaternion.Inverse(lr) * (q - lp);
             return new Vector3(q.x / ls.x, q.y / ls.y, q.z / ls.z);
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
         public Transform parent { get { return parentT; } set { SetParent(value, true); } }
         public Transform root { get { return parentT == null ? this : parentT.root; } }
@@ -248,9 +232,6 @@ namespace UnityEngine
             Vector3 d = worldPosition - position;
             if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp);
         }
-        public void LookAt(Transform target) { LookAt(target.position); }
-        public void Rotate(Vector3 eulers) { lr = lr * Quaternion.Euler(eulers); }
-        public void Translate(Vector3 d) { position = position + rotation * d; }
 
         internal void TakeOver(Transform old)
         {
@@ -326,6 +307,4 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute { }
 }

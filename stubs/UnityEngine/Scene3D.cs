@@ -13,7 +13,6 @@ namespace UnityEngine
         public Material(Material source) { name = source.name; color = source.color; foreach (var o in source.offsets) offsets[o.Key] = o.Value; }
         public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
         public Vector2 GetTextureOffset(string propertyName) { return offsets.TryGetValue(propertyName, out Vector2 v) ? v : Vector2.zero; }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
     }
 
     public sealed class Mesh : Object
@@ -45,7 +44,6 @@ namespace UnityEngine
         public bool enabled = true;
         public Material[] materials = { new Material() };
         public Material material { get { return materials[0]; } set { materials[0] = value; } }
-        public Material sharedMaterial { get { return materials[0]; } }
         internal void OwnMaterials() { materials = materials.Select(m => m == null ? null : new Material(m)).ToArray(); }
     }
 
@@ -56,7 +54,6 @@ namespace UnityEngine
         Vector3[] points = new Vector3[2];
         public float startWidth = 1, endWidth = 1;
         public int positionCount { get { return points.Length; } set { System.Array.Resize(ref points, value); } }
-        public void SetVertexCount(int count) { positionCount = count; }
         public void SetPosition(int index, Vector3 position) { points[index] = position; }
         public Vector3 GetPosition(int index) { return points[index]; }
         public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
