@@ -22,8 +22,8 @@ public class TxtLoader : MonoBehaviour
 		string input = string.Empty;
 		for (int i = 0; i < tekstai.Length; i++)
 		{
-			// No '#' follows the last element, so it round-trips with LoadList2. An empty array
-			// writes an empty line.
+			// No '#' follows the last element and no line end closes the file, so it round-trips
+			// with LoadList2. An empty array writes an empty file.
 			if (i < tekstai.Length - 1)
 			{
 				input = input + tekstai[i] + "#";
@@ -33,7 +33,7 @@ public class TxtLoader : MonoBehaviour
 				input += tekstai[i];
 			}
 		}
-		w.WriteLine(input);
+		w.Write(input);
 		w.Close();
 		Debug.Log("failas išsaugotas: " + path + name + ".txt");
 	}
@@ -43,8 +43,7 @@ public class TxtLoader : MonoBehaviour
 		string[] listToSend = new string[stringSize];
 		StreamReader r = new StreamReader(path + name + ".txt");
 		string inp = r.ReadToEnd();
-		// The pre-sized array is replaced. The length comes from the file, and the trailing
-		// newline written by SaveList2 remains on the last element.
+		// The pre-sized array is replaced. The length comes from the file.
 		listToSend = inp.Split("#"[0]);
 		Debug.Log("failas ikeltas: " + path + name + ".txt");
 		r.Close();

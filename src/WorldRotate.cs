@@ -73,7 +73,8 @@ public class WorldRotate : MonoBehaviour {
 
 
 
-		if (Id != lastId) 
+		// A goTo to the country already faced takes the same short turn, so goTo is cleared.
+		if (Id != lastId || goTo && !search) 
 		{
 			UpdateTarget ();
 		}

@@ -132,6 +132,12 @@ public class GlobeTests : Scene
         Assert.False(rotate.naujaVieta);
         Assert.True(kamera.eulerAngles.x > 270);
         Assert.Equal(new Vector3(kamera.eulerAngles.y, kamera.eulerAngles.x - 360, 0), mover.inputRot);
+
+        // A goTo to the country already faced (as the item editor sends) ends, and picks count again.
+        rotate.goTo = true;
+        Host.Seconds(1.2f);
+        Click(Region(1));
+        Assert.Equal(1, rotate.Id);
     }
 
     // J13: basket item origins get values; picking one selects, highlights and turns to it; delete rebuilds.

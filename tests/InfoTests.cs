@@ -185,10 +185,10 @@ public class InfoTests : Scene
 				info.infoTextPavadinimas = new string[2];
 				info.infoTextAprasymas = new string[2];
 				info.LoadTxt();
-				Assert.Equal(new[] { "typed P", "P1" }, info.infoTextPavadinimas.Select(s => s.TrimEnd()));
-				Assert.Equal(new[] { "typed A", "A1" }, info.infoTextAprasymas.Select(s => s.TrimEnd()));
+				Assert.Equal(new[] { "typed P", "P1" }, info.infoTextPavadinimas);
+				Assert.Equal(new[] { "typed A", "A1" }, info.infoTextAprasymas);
 			}
-			Assert.Equal("typed A#A1", File.ReadAllText("text/infoApr.txt").TrimEnd());
+			Assert.Equal("typed A#A1", File.ReadAllText("text/infoApr.txt"));
 		});
 	}
 

@@ -206,8 +206,7 @@ public class ShopTests : Scene
             visosPrekes.itemsPavadinimas = new[] { "", "" };
             visosPrekes.itemsKaina[0] = visosPrekes.itemsKilme[1] = 0;
             ed.LoadTxt();
-            // The last entry keeps the line end SaveList2 wrote (TxtLoader's comment).
-            Assert.Equal(new[] { "C", "B" }, visosPrekes.itemsPavadinimas.Select(s => s.TrimEnd()));
+            Assert.Equal(new[] { "C", "B" }, visosPrekes.itemsPavadinimas);
             Assert.Equal(new[] { 7f, 2f }, visosPrekes.itemsKaina);
             Assert.Equal(new[] { 0, 4 }, visosPrekes.itemsKilme);
         }

@@ -296,7 +296,7 @@ public class ToolsTests : Scene
             TxtLoader.SaveList(list, "a");
             Assert.Equal(list, TxtLoader.LoadList("a", 2));
             TxtLoader.SaveList2(list, "b");
-            Assert.Equal(list, System.Array.ConvertAll(TxtLoader.LoadList2("b", 2), s => s.TrimEnd()));
+            Assert.Equal(list, TxtLoader.LoadList2("b", 2));
             TxtLoader.SaveTxt("Sveiki", "c");
             Assert.Equal("Sveiki", TxtLoader.LoadTxt("c"));
             Assert.True(File.Exists(Path.Combine(dir, "text", "c.txt")));
