@@ -1,5 +1,5 @@
 // Stand-in for the DOTween library (DG.Tweening): the called members only. A tween keeps its
-// position in seconds over all loops and applies it to its target every frame.
+// position in seconds over all loops and applies the current loop's part to its target every frame.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,15 +20,16 @@ namespace DG.Tweening
         internal Action<float> apply;
 
         internal float Total { get { return loops < 0 ? float.PositiveInfinity : duration * loops; } }
-        /// <summary>Eased progress: whole loops done plus the eased part of the current loop.</summary>
+        /// <summary>Eased progress of the current loop: each loop restarts from the start value
+        /// (DOTween's default LoopType.Restart).</summary>
         internal float Progress
         {
             get
             {
-                if (duration <= 0) return loops < 0 ? 0 : loops;
+                if (duration <= 0) return loops < 0 ? 0 : 1;
                 float k = (float)Math.Floor(position / duration), f = position / duration - k;
-                if (loops >= 0 && k >= loops) { k = loops - 1; f = 1; }
-                return k + (ease == Ease.Linear ? f : f * (2 - f));
+                if (loops >= 0 && k >= loops) f = 1;
+                return ease == Ease.Linear ? f : f * (2 - f);
             }
         }
         public float fullPosition

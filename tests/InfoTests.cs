@@ -327,6 +327,12 @@ public class InfoTests : Scene
 		Assert.Equal(0.8f, src.volume);
 		Assert.InRange(src.time, t, t + 0.1f);
 
+		music.OffOnMusic();
+		Application.LoadLevel(1);
+		Host.Frames(2);
+		music.OffOnMusic(); // the source played muted from its wake on
+		Assert.True(src.isPlaying && src.volume == 0.8f);
+
 		UiAudio ui = null;
 		Host.Build(() =>
 		{

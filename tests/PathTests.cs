@@ -14,7 +14,7 @@ public class PathTests : Scene
 
     static bool Near(Quaternion a, Quaternion b) { return Quaternion.Angle(a, b) < 0.1f; }
 
-    // J41: DORotate adds `rotation` degrees on local X every `duration`, endlessly.
+    // J41: DORotate turns `rotation` degrees on local X every `duration`, each loop from the start, endlessly.
     [Fact]
     public void RotationHelperTurnsOnLocalXForever()
     {
@@ -22,10 +22,8 @@ public class PathTests : Scene
         Host.Build(() => { helper = Add<RotationHelper>("wheel"); helper.rotation = 90; helper.duration = 2; helper.transform.localRotation = Quaternion.Euler(0, 30, 0); });
         Host.Seconds(1);
         Assert.True(Near(Quaternion.Euler(0, 30, 0) * Quaternion.Euler(45, 0, 0), helper.transform.localRotation));
-        Host.Seconds(1);
-        Assert.True(Near(Quaternion.Euler(0, 30, 0) * Quaternion.Euler(90, 0, 0), helper.transform.localRotation));
-        Host.Seconds(1);
-        Assert.True(Near(Quaternion.Euler(0, 30, 0) * Quaternion.Euler(135, 0, 0), helper.transform.localRotation));
+        Host.Seconds(1.5f);
+        Assert.True(Near(Quaternion.Euler(0, 30, 0) * Quaternion.Euler(22.5f, 0, 0), helper.transform.localRotation));
     }
 
     // J42: the path waits paused, with its GUI, until the Up arrow.

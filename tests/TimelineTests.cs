@@ -305,5 +305,10 @@ public class TimelineTests : Scene
         var lr = lines[0].GetComponent<LineRenderer>();
         Assert.Equal(new Vector3(-1, 1, 0), lr.GetPosition(0));
         Assert.True(Vector3.Distance(end - new Vector3(-1, 0, 0), lr.GetPosition(1)) < 1e-3f);
+
+        control.selector.enabled = false; // it picks nothing here
+        Application.isPlaying = true; // entering play starts the control afresh, and its Start turns it off
+        Host.Frame();
+        Assert.False(control.enabled);
     }
 }

@@ -17,6 +17,7 @@ public class ToolsTests : Scene
     public void InputCClicksDragsZoomsAndPansByTouch()
     {
         Add<EventSystem>("events");
+        Add<Camera>("cam").tag = "MainCamera";
         Add<inputC>("input");
         Host.Frame();
         Mouse(true); Mouse(false);
@@ -40,6 +41,9 @@ public class ToolsTests : Scene
         Assert.False(inputC.click);
         Input.pointerOverUI = false;
 
+        var tap = new Touch { position = new Vector2(400, 300) }; // the first tap: touch acts as the mouse
+        Host.Seconds(1); Touches(tap); tap.phase = TouchPhase.Ended; Touches(tap);
+        Assert.True(inputC.click);
         Touches(Moved(100, 5, 100));
         Assert.Equal(new Vector2(1, 2), inputC.inputMove);
         Touches(Moved(100, -10, 0), Moved(300, 10, 0));

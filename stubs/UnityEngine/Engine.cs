@@ -12,7 +12,9 @@ namespace UnityEngine
     {
         public static int loadedLevel { get; internal set; }
         public static bool isEditor { get; set; }
-        public static bool isPlaying { get; set; } = true;
+        static bool playing = true;
+        /// <summary>Set to true after edit mode, it enters play: the scene reloads, as in Unity.</summary>
+        public static bool isPlaying { get { return playing; } set { if (value && !playing) Host.EnterPlay(); playing = value; } }
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
         public static void LoadLevel(int index) { Host.LoadLevel(index); }
         public static void Quit() { Host.quit = true; }
@@ -86,6 +88,10 @@ namespace UnityEngine
         {
             keys.Clear(); keys.UnionWith(nextKeys);
             Array.Copy(nextButtons, buttons, 3);
+            // Unity's simulateMouseWithTouches, on by default: touch 0 is the mouse and holds button 0.
+            if (touches.Length == 0) return;
+            mousePosition = touches[0].position;
+            buttons[0] = touches[0].phase != TouchPhase.Ended && touches[0].phase != TouchPhase.Canceled;
         }
         internal static void EndFrame()
         {
@@ -148,6 +154,7 @@ namespace UnityEngine
         public float volume = 1;
         public float time;
         public bool loop;
+        public bool playOnAwake = true;
         bool playing;
         public bool isPlaying { get { return playing; } }
         public void Play() { if (clip) playing = true; }
