@@ -24,10 +24,8 @@ public class SelectGo : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// defColor is filled only when select is true. Otherwise it stays at default values, yet
-		// ChangeColor still lerps from it.
+		// ChangeColor lerps from defColor, so it is filled whether or not select is set.
 		defColor = new Color[colorNumbers.Length];
-        if (select)
             for (int i = 0; i<colorNumbers.Length; i++)
             {
                 defColor[i] = renderer.materials[colorNumbers[i]].color;

@@ -145,7 +145,7 @@ void Start () {
 	/// the current one returns early so the text is not rewritten every frame.
 	/// </summary>
 	void UpdateKilme () {
-		if (!worldrotate.naujaVieta) {
+		if (!worldrotate || !worldrotate.naujaVieta) {
 			return;
 		}
 		if (!prekesKilmeInput || !prekesKilmeText) {

@@ -28,8 +28,7 @@ public class UiKrepselioControl : MonoBehaviour {
         SpecMeniu();
         // Each frame the swap buttons follow the opposite of the cart state, so they stay visible
         // while the cart is hidden.
-        if (!state)
-            SwapButon(!state);
+        SwapButon(!state);
     }
 
     /// <summary>

@@ -137,7 +137,7 @@ public class UiMeniu : MonoBehaviour
                 UpdateItem();
         }
 
-        meniuAnimator.SetBool("OffOn", UiControl.meniuOn);
+        if (meniuAnimator) meniuAnimator.SetBool("OffOn", UiControl.meniuOn);
 
 	}
 

@@ -33,13 +33,13 @@ public class UiPaint : MonoBehaviour {
 
 		Search ();
 
-		// All painting waits for the ray to hit popierius; a ray that hits nothing keeps the last
-		// result.
-		if (!hitObj)
-			return;
-
 		if (Input.GetMouseButtonUp (0)) 
 			paint = false;
+
+		// Painting waits for the ray to hit popierius, but letting go anywhere ends it; a ray that
+		// hits nothing keeps the last result.
+		if (!hitObj)
+			return;
 
 		if(Input.GetMouseButtonDown(0))
 		{

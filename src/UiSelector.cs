@@ -50,8 +50,8 @@ public class UiSelector : MonoBehaviour {
 								}
 					}
 			}
-		// Runs even when pazymetas is outside grupes, which then throws instead of being skipped.
-		if (grupes [pazymetas])
+		// A pazymetas outside grupes is skipped.
+		if (pazymetas<grupes.Length && grupes [pazymetas])
 			grupes [pazymetas].SetActive (true);
 		} 
 
@@ -105,7 +105,7 @@ public class UiSelector : MonoBehaviour {
 			if(bodyList){
 				GetList(bodyList);
 					}
-			if(grupes.Length > 0){
+			if(grupes.Length > 0 && pazymetas<grupes.Length){
 				GetList(grupes[pazymetas]);
 					}
 				}
@@ -125,9 +125,7 @@ public class UiSelector : MonoBehaviour {
 	}
 
 	void Cliked(){
-		if (chart) {
-			// Reads loadText[selected] before the range check below, so selected must already be a
-			// valid index.
+		if (chart && selected < loadText.Length) {
 			chart.seleced = loadText [selected];
 		}
 		if (infoBar == null)

@@ -242,12 +242,12 @@ public class UiTextBar : MonoBehaviour {
 
 			prevButon.SetActive(false);
 			nextButon.SetActive(false);
-			targetPage.SetActive(false);
+			if(targetPage) targetPage.SetActive(false);
 			
 		}else {
 			prevButon.SetActive(true);
 			nextButon.SetActive(true);
-			targetPage.SetActive(true);
+			if(targetPage) targetPage.SetActive(true);
 		}
 	}
 
@@ -261,9 +261,11 @@ public class UiTextBar : MonoBehaviour {
 			aprasymas=aprasymas.Replace("¶",string.Empty);
 			infoText.text=aprasymas;
 		}
-		// Short text needs no scroll bar; it is not turned back on here.
+		// Short text needs no scroll bar; longer text turns it back on.
 		if(UiControl.infoText.Length <raidziuSkaicius){
 			scroolBar.SetActive(false);
+		}else{
+			scroolBar.SetActive(true);
 		}
 	}
 

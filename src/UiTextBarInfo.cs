@@ -233,6 +233,7 @@ public class UiTextBarInfo : MonoBehaviour {
 	void EditMode(){
 		Debug.Log ("edit mode on");
 		LoadTxt();
+		edited=selected;
 		if(editor){
 			editor.SetActive(true);
 		}

@@ -5,7 +5,7 @@ public class UiVoice : MonoBehaviour {
 	public Sprite voiceOn;
 	public Sprite voiceOff;
 	public Image[] voiceButtons; 
-	private int levelLoaded;
+	private int levelLoaded = -1;
 	// Use this for initialization
 
 	void UpdateButonVoice(){

@@ -61,6 +61,7 @@ public class infoBarAnimator : MonoBehaviour {
 		// Order matters: saving the current texts, or loading them from the text assets, happens
 		// before the editor setup reads the arrays.
 		if (isaugotiDabartini) {
+			UpdateEdtiText(); // the editor fields get the texts first, so Save keeps them
 			Save();
 		}
 		// jei failas ir ne redagavimo (ar reikia jo sausoti, ar nesausoti)
@@ -177,15 +178,15 @@ public class infoBarAnimator : MonoBehaviour {
 	/// atnauji edito judejima
 	/// </summary>
 	private void UpdateEdtiText() {
-		if (editTekst && tekstai.Length>0) {
+		if (editTekst && tekstai.Length>selected) {
 			editTekst.transform.parent.gameObject.GetComponent<InputField>().text=tekstai[selected];
 			editTekst.GetComponent<Text>().text=tekstai[selected];
 		}
-		if (editInfoName && infoTextPavadinimas.Length>0) {
+		if (editInfoName && infoTextPavadinimas.Length>selected) {
 			editInfoName.transform.parent.gameObject.GetComponent<InputField>().text=infoTextPavadinimas[selected];
 			editInfoName.GetComponent<Text>().text=infoTextPavadinimas[selected];
 		}
-		if (editInfoTekst && infoTextAprasymas.Length>0) {
+		if (editInfoTekst && infoTextAprasymas.Length>selected) {
 			editInfoTekst.transform.parent.gameObject.GetComponent<InputField>().text=infoTextAprasymas[selected];
 			editInfoTekst.GetComponent<Text>().text=infoTextAprasymas[selected];
 		}
@@ -196,13 +197,13 @@ public class infoBarAnimator : MonoBehaviour {
 	/// </summary>
 
 	private void SaveInfo() {
-		if (editTekst && tekstai.Length>0) {
+		if (editTekst && tekstai.Length>selected) {
 			tekstai[selected]=editTekst.GetComponent<Text>().text;
 		}
-		if (editInfoName && infoTextPavadinimas.Length>0) {
+		if (editInfoName && infoTextPavadinimas.Length>selected) {
 			infoTextPavadinimas[selected]=editInfoName.GetComponent<Text>().text;
 		}
-		if (editInfoTekst && infoTextAprasymas.Length>0) {
+		if (editInfoTekst && infoTextAprasymas.Length>selected) {
 			infoTextAprasymas[selected]=editInfoTekst.GetComponent<Text>().text;
 		}
 	}

@@ -150,7 +150,7 @@ public class inputC : MonoBehaviour {
             inputMove = new Vector2(0, 0);
             input = new Vector2(0, 0);
         }
-        if (Input.touchCount != 1) return;
+        if (Input.touchCount != 1) { inputMove = new Vector2(0, 0); return; }
         if (Input.GetTouch(0).phase != TouchPhase.Moved) return;
         Vector2 inputTemp = Input.GetTouch(0).deltaPosition;
 
@@ -177,7 +177,7 @@ public class inputC : MonoBehaviour {
             }
         }
 
-        if (Input.touchCount != 2) return;
+        if (Input.touchCount != 2) { inputZoom = new Vector2(0, 0); return; }
         if (Input.GetTouch(0).phase != TouchPhase.Moved || Input.GetTouch(1).phase != TouchPhase.Moved) return;
         Touch touchZero = Input.GetTouch(0);
         Touch touchOne = Input.GetTouch(1);
@@ -326,15 +326,15 @@ private void InputTouchDetector()
     }    else    {
       // Holding space, q, w, e or r keeps the previous inputZoom instead of reading the scroll
       // wheel.
-      if (Input.GetKey("space") || Input.GetKey("q") || Input.GetKey("w") || Input.GetKey("e") || Input.GetKey("r")) return;
+      if (!(Input.GetKey("space") || Input.GetKey("q") || Input.GetKey("w") || Input.GetKey("e") || Input.GetKey("r"))) {
       float zoomer = -Input.GetAxis("Mouse ScrollWheel") * 2f;
       inputZoom = new Vector2(0f + zoomer, 0f );
+      }
     }
     if (Input.GetMouseButton(0) || Input.GetMouseButton(1))
     {
-      // Only positive motion past 0.05 sets peleJuda, so a drag moving left or down alone does not
-      // count as moving.
-      if (distectorius2 > 0.05f || detektorius > 0.05f)
+      // Motion past 0.05 either way sets peleJuda.
+      if (Mathf.Abs(distectorius2) > 0.05f || Mathf.Abs(detektorius) > 0.05f)
         peleJuda = true;
     }
     else { peleJuda = false; }

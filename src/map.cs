@@ -43,11 +43,11 @@ public class map : MonoBehaviour {
 		// range.
 		if(aprasymas.Length < value.Length)
 		{
-			aprasymas = new string[value.Length];
+			System.Array.Resize(ref aprasymas, value.Length);
 		}
 		if(aprasymasAntra.Length < value.Length)
 		{
-			aprasymasAntra = new string[value.Length];
+			System.Array.Resize(ref aprasymasAntra, value.Length);
 		}
 
 		if(select)
@@ -118,9 +118,10 @@ public class map : MonoBehaviour {
 
 	void MeniuOff()
 	{
-		// Height is twice the value: 0.4 gives a Y scale of 0.8, dropping the raise added by
+		// Back to the rest height, twice the value plus animationSize, dropping the raise added by
 		// MeniuOn.
 		transform.localScale = new Vector3(1,1*value[Mapper.veikti] * 2,1);
+		transform.localScale += new Vector3(0,animationSize,0);
 		
 		Mapper.updaterText = true;
 		Mapper.On = false;
@@ -130,7 +131,7 @@ public class map : MonoBehaviour {
 	void SpalvaDef()
 	{
 		transform.localScale = new Vector3(1,1*value[Mapper.veikti] * 2,1);
-		// Regions sit raised by animationSize at rest; MeniuOff removes it again.
+		// Regions sit raised by animationSize at rest; MeniuOff keeps that height.
 		transform.localScale += new Vector3(0,animationSize,0);
 		if(selected){MeniuOff();}
 		

@@ -60,6 +60,10 @@ public class moverPos : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
+		if(!movingTarget)
+		{
+			movingTarget = transform;
+		}
 		// Starts rotation from the target's current angles; yaw goes in x, pitch in y.
 		if (judejimooTipas == JudejimooTipas.sukti)
 		{
@@ -91,10 +95,6 @@ public class moverPos : MonoBehaviour
 		zoomPos = zoomTarget.localPosition;
 		
 		
-		if(!movingTarget)
-		{
-			movingTarget = transform;
-		}
 		// Scales drag speed by screen height: 400 on an 800 pixel screen gives 0.5.
 		santikis =  optimalusEkranas/Screen.height;
 	

@@ -204,7 +204,7 @@ updatePos = true;
 // The target slides by atstumas per selected index from where it started, so with -10 index 3 sits
 // 30 units to the left.
 float newX = selected*atstumas+startPosition.x;
-targetPosition = new Vector3(newX,0,0);
+targetPosition = new Vector3(newX,startPosition.y,startPosition.z);
     
 beginPosition = target.transform.position;
  }

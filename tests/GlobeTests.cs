@@ -211,7 +211,7 @@ public class GlobeTests : Scene
             texts = new[] { Add<Text>("name"), Add<Text>("about"), Add<Text>("about2") };
             mapper.valstybesTekstas = texts[0].gameObject; mapper.aprasymoTekstas = texts[1].gameObject; mapper.aprasymoTekstas2 = texts[2].gameObject;
             a = Quads("A", -2.5f, 1).AddComponent<map>();
-            a.value = new[] { 0.5f, 0.25f }; a.pavadinimas = "A"; a.aprasymas = new[] { "a0", "a1" }; a.aprasymasAntra = new[] { "A0", "A1" };
+            a.value = new[] { 0.5f, 0.25f }; a.pavadinimas = "A"; a.aprasymas = new[] { "a0" }; a.aprasymasAntra = new[] { "A0", "A1" };
             b = Quads("B", 1.5f, 1).AddComponent<map>();
             b.value = new[] { 0f, 0.75f }; b.pavadinimas = "B"; b.zaidimoLygis = 3;
         });
@@ -231,6 +231,7 @@ public class GlobeTests : Scene
 
         Input.mousePosition = ScreenAt(new Vector3(0, 4, 0));
         Host.Seconds(1.5f);
+        Assert.Equal(2.5f, a.transform.localScale.y, 4); // back at rest height
         Assert.True(menu.GetBool("OffOn"));
         Host.Seconds(0.6f);
         Assert.False(menu.GetBool("OffOn"));

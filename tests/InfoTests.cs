@@ -86,6 +86,16 @@ public class InfoTests : Scene
 		Host.Frame();
 		Assert.False(UiControl.textOn);
 		Assert.False(bar.animationOffOn.GetBool("OffOn"));
+
+		bar.targetPage = null; // no page dots, and a scroll bar instead
+		bar.scroolBar = Go("scroll");
+		info.UpdateTextOnly(0);
+		Host.Frame();
+		Assert.False(bar.scroolBar.activeSelf);
+		info.UpdateTextOnly(1);
+		Host.Frame();
+		Assert.True(bar.scroolBar.activeSelf);
+		Assert.Equal(Long, bar.infoText.text);
 	}
 
 	// J23
@@ -161,6 +171,7 @@ public class InfoTests : Scene
 			{
 				info = Info(new string[2], new string[2]);
 				info.saveName = "info";
+				info.selected = 1;
 				info.editor = Go("editor", info.transform);
 				pav = Add<InputField>("pav", info.editor.transform);
 				apr = Add<InputField>("apr", info.editor.transform);
@@ -168,15 +179,15 @@ public class InfoTests : Scene
 				info.editTextApr = apr.textComponent = Add<Text>("t", apr.transform);
 			});
 			Assert.True(info.editor.activeSelf);
-			Assert.Equal("A0", apr.text);
-			Assert.Equal("P0", info.editTextPav.text);
+			Assert.Equal("A1", apr.text);
+			Assert.Equal("P1", info.editTextPav.text);
 
 			pav.text = "typed P"; apr.text = "typed A";
-			info.UpdateTextOnly(1);
+			info.UpdateTextOnly(0);
 			Host.Frame();
-			Assert.Equal(new[] { "typed P", "P1" }, info.infoTextPavadinimas);
-			Assert.Equal(new[] { "typed A", "A1" }, info.infoTextAprasymas);
-			Assert.Equal("A1", apr.text);
+			Assert.Equal(new[] { "P0", "typed P" }, info.infoTextPavadinimas);
+			Assert.Equal(new[] { "A0", "typed A" }, info.infoTextAprasymas);
+			Assert.Equal("A0", apr.text);
 
 			foreach (bool load2 in new[] { false, true })
 			{
@@ -185,10 +196,10 @@ public class InfoTests : Scene
 				info.infoTextPavadinimas = new string[2];
 				info.infoTextAprasymas = new string[2];
 				info.LoadTxt();
-				Assert.Equal(new[] { "typed P", "P1" }, info.infoTextPavadinimas);
-				Assert.Equal(new[] { "typed A", "A1" }, info.infoTextAprasymas);
+				Assert.Equal(new[] { "P0", "typed P" }, info.infoTextPavadinimas);
+				Assert.Equal(new[] { "A0", "typed A" }, info.infoTextAprasymas);
 			}
-			Assert.Equal("typed A#A1", File.ReadAllText("text/infoApr.txt"));
+			Assert.Equal("A0#typed A", File.ReadAllText("text/infoApr.txt"));
 		});
 	}
 
@@ -234,6 +245,23 @@ public class InfoTests : Scene
 			Assert.Equal(new[] { "first", "second" }, bar.tekstai);
 			Assert.Equal(new[] { "P0", "P1" }, bar.infoTextPavadinimas);
 			Assert.Equal(new[] { "A0", "A1" }, bar.infoTextAprasymas);
+
+			// Saving at start keeps the texts; the editor skips a list too short for the entry.
+			infoBarAnimator keep = null;
+			Host.Build(() =>
+			{
+				keep = Add<infoBarAnimator>("keep");
+				keep.tekstai = new[] { "k0", "k1" }; keep.infoTextPavadinimas = new[] { "p0" };
+				keep.isaugotiDabartini = keep.edit = true; keep.selected = 1; keep.saveName = "keep";
+				keep.editTekst = Add<Text>("t", Add<InputField>("f1").transform).gameObject;
+				keep.editInfoName = Add<Text>("t", Add<InputField>("f2").transform).gameObject;
+			});
+			Host.Frame();
+			Assert.Equal(new[] { "k0", "k1" }, keep.tekstai);
+			Assert.Equal("k1", keep.editTekst.GetComponent<Text>().text);
+			keep.editTekst.GetComponent<Text>().text = "typed";
+			keep.Save();
+			Assert.Equal(new[] { "k0", "typed" }, TxtLoader.LoadList("keep", 2));
 		});
 	}
 

@@ -191,7 +191,7 @@ public class PickingTests : Scene
     [Fact]
     public void SelectGoFadesOnHoverAndClickLoadsItsLevel()
     {
-        Renderer button = null;
+        Renderer button = null, plain = null;
         Host.AddScene(2, () => Go("level 2"));
         Host.Build(() =>
         {
@@ -202,9 +202,13 @@ public class PickingTests : Scene
             var s = go.AddComponent<SelectGo>();
             s.selectColor = Color.white;
             s.zaidimoLygis = 2;
+            plain = Go("plain").AddComponent<MeshRenderer>();
+            plain.material.color = Color.red;
+            plain.gameObject.AddComponent<SelectGo>().select = false;
         });
         Point(Nothing);
         Near(Color.black, button.material.color);
+        Near(Color.red, plain.material.color); // keeps its colour without select
 
         Input.mousePosition = new Vector2(400, 300);
         Host.Frames(5);
@@ -250,5 +254,20 @@ public class PickingTests : Scene
         Near(RightHit, second.transform.position);
         Near(RightHit.normalized, second.transform.up);
         Near(LeftHit, first.transform.position);
+
+        // UiPaint lays a copy where the button goes down on its sheet; letting go off it ends the stroke.
+        var sheet = Add<BoxCollider>("sheet");
+        sheet.transform.position = new Vector3(0, 4.6f, 0);
+        var paint = Add<UiPaint>("paint");
+        paint.popierius = sheet.gameObject;
+        paint.prefab = Host.Prefab(Go("piece"));
+        Input.SetMouseButton(0, true);
+        Point(Camera.main.WorldToScreenPoint(new Vector3(0, 4.6f, -0.5f)));
+        Point(Left);
+        Input.SetMouseButton(0, false);
+        Point(Left);
+        Point(Camera.main.WorldToScreenPoint(new Vector3(0.3f, 4.6f, -0.5f)));
+        Assert.NotNull(GameObject.Find("klonas:1"));
+        Assert.Null(GameObject.Find("klonas:2"));
     }
 }

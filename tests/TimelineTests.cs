@@ -60,7 +60,7 @@ public class TimelineTests : Scene
             bar = Add<infoBarAnimator>("bar"); line.infoBar = bar.gameObject;
             line.next = Go("next"); line.prev = Go("prev");
             line.nextText = Add<Text>("nt").gameObject; line.prevText = Add<Text>("pt").gameObject;
-            line.target = Go("strip"); line.target.transform.position = new Vector3(20, 0, 0);
+            line.target = Go("strip"); line.target.transform.position = new Vector3(20, 5, 0);
             line.atstumas = -100; line.judejimoGreitis = 0.5f;
         });
         Host.Frame();
@@ -84,6 +84,7 @@ public class TimelineTests : Scene
         Assert.InRange(line.target.transform.position.x, 20 - 100 * 0.48f - 1, 20 - 100 * 0.48f + 1);
         Host.Frames(20);
         Assert.Equal(-80, line.target.transform.position.x, 3);
+        Assert.Equal(5, line.target.transform.position.y, 3);
         Assert.Equal(1, bar.selected);
         Assert.Equal(texts[1], UiControl.infoText);
         Assert.Equal(years[2], Txt(line.nextText));
@@ -241,6 +242,7 @@ public class TimelineTests : Scene
             sel = Add<UiSelector>("selector");
             sel.bodyList = list; sel.selectedColor = Color.red;
             sel.infoBar = Info(); sel.chart = Chart();
+            sel.pazymetaPreke = true; // the picked item has no group here
         });
         Assert.All(parts, p => Assert.False(p.offOn.activeSelf || p.linija.enabled));
         Vector3 onArm = Camera.main.WorldToScreenPoint(body[0].transform.position);
@@ -252,21 +254,31 @@ public class TimelineTests : Scene
         Host.Frame();
         Assert.Equal(Color.green, body[0].renderer.material.color);
 
-        void Click()
+        void Click(Vector3 at)
         {
-            Input.mousePosition = onArm;
+            Input.mousePosition = at;
             Input.SetMouseButton(0, true); Host.Frame();
             Input.SetMouseButton(0, false); Host.Frame();
         }
-        Click();
+        Click(onArm);
         Host.Frame();
         Assert.True(parts[0].offOn.activeSelf && parts[0].linija.enabled);
         Assert.False(parts[1].offOn.activeSelf);
         Assert.True(UiControl.textOn);
         Assert.Equal(texts[1], UiControl.infoText);
         Assert.Equal("Kairas", sel.chart.pavadinimas.text);
-        Click();
+        Click(onArm);
         Assert.False(UiControl.textOn);
+
+        // Objects listed directly, with fewer chart entries than objects.
+        UiSelector direct = null;
+        Host.Build(() =>
+        {
+            direct = Add<UiSelector>("direct");
+            direct.objektai = body; direct.loadText = new[] { 0 }; direct.chart = sel.chart;
+        });
+        Click(Camera.main.WorldToScreenPoint(body[1].transform.position));
+        Assert.Equal(1, direct.selected);
     }
 
     // J31: in edit mode UiLineControl names and numbers the lines, LineAnimation draws them to the label.

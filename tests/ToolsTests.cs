@@ -48,6 +48,9 @@ public class ToolsTests : Scene
         Assert.Equal(new Vector2(1, 2), inputC.inputMove);
         Touches(Moved(100, -10, 0), Moved(300, 10, 0));
         Assert.Equal(-20 / 600f * 40, inputC.inputZoom.x, 4);
+        Assert.Equal(Vector2.zero, inputC.inputMove); // a second finger ends the pan
+        Touches(Moved(100, 5, 100));
+        Assert.Equal(Vector2.zero, inputC.inputZoom); // and lifting it ends the pinch
         Touches();
         Assert.Equal(new Vector2(0.98f, 1.98f), inputC.inputMove);
         Host.Seconds(3);
@@ -63,14 +66,14 @@ public class ToolsTests : Scene
         {
             var a = Add<moverPos>("rotor");
             a.transform.position = new Vector3(0, 0, -5);
-            a.movingTarget = turned = Go("globe").transform;
+            turned = a.transform; // no movingTarget: each mover moves itself
             a.zoomTarget = Go("far").transform;
             a.zoomTarget.position = new Vector3(0, 0, -10);
             a.judejimooTipas = moverPos.JudejimooTipas.sukti;
             a.inputRotLimits = new Vector4(-180, 180, -30, 30);
             zoomer = a.transform;
             var b = Add<moverPos>("mover");
-            b.movingTarget = moved = Go("map").transform;
+            moved = b.transform;
             moved.localPosition = new Vector3(1, 0, 0);
             b.zoomTarget = Go("z").transform;
             b.zoomTipas = moverPos.ZoomTipas.none;
