@@ -242,15 +242,14 @@ public class MeshLocator : MonoBehaviour {
 			MeshFilter mf = go.GetComponent<MeshFilter>();
 			if( mf )
 			{
-				Mesh[] meshes = new Mesh[2]; 
-				meshes[0] = mf.sharedMesh;
-				if( !meshes[0] )
+				Mesh mesh = mf.sharedMesh;
+				if( !mesh )
 				{
-					meshes[0] = mf.mesh;
+					mesh = mf.mesh;
 				}
-				if( meshes[0] )
+				if( mesh )
 				{
-					return meshes[0];
+					return mesh;
 
 				}
 			}

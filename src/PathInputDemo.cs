@@ -27,7 +27,7 @@ public class PathInputDemo : MonoBehaviour
     {
         float speed = speedMultiplier / 100;
         // Clamp limit for progress, counted with loops.
-        float maxProgress = (float)move.tween.Duration(true);
+        float maxProgress = move.tween.Duration(true);
 
         if (Input.GetKey("right"))
         {

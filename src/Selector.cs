@@ -36,14 +36,12 @@ public class Selector : MonoBehaviour {
 	
 	Color SpalvaSelected (int valstybesNr)
 	{
-		Color spalva = defColor;
-		return spalva;
+		return defColor;
 	}
 	
 	Color SpalvaMouse (int valstybesNr)
 	{
-		Color spalva = mouseColor;
-		return spalva;
+		return mouseColor;
 	}
 	
 	

@@ -12,8 +12,7 @@ public class TxtLoader : MonoBehaviour
 	public static string[] LoadListFromTxtFile2(TextAsset txt)
 	{
 		// Splits on '#', so a text containing '#' splits into extra entries.
-		string [] nuskaitytiStrings =txt.text.Split ("#"[0]);
-		return nuskaitytiStrings;
+		return txt.text.Split ('#');
 	}
 
 	public static void SaveList2(string[] tekstai, string name)
@@ -40,11 +39,10 @@ public class TxtLoader : MonoBehaviour
 
 	public static string[] LoadList2(string name, int stringSize)
 	{
-		string[] listToSend = new string[stringSize];
 		StreamReader r = new StreamReader(path + name + ".txt");
 		string inp = r.ReadToEnd();
-		// The pre-sized array is replaced. The length comes from the file.
-		listToSend = inp.Split("#"[0]);
+		// The length comes from the file, not from stringSize.
+		string[] listToSend = inp.Split('#');
 		Debug.Log("failas ikeltas: " + path + name + ".txt");
 		r.Close();
 		return listToSend;
@@ -81,8 +79,7 @@ public class TxtLoader : MonoBehaviour
 	public static string[] LoadListFromTxtFile(TextAsset txt)
 	{
 		// Splits on '\n' only, so Windows line endings leave a '\r' on each entry.
-		string [] nuskaitytiStrings =txt.text.Split ("\n"[0]);
-		return nuskaitytiStrings;
+		return txt.text.Split ('\n');
 	}
 
     // --------------------------------------------------------------teskstai-----------------------------------
@@ -108,7 +105,6 @@ public class TxtLoader : MonoBehaviour
 		
 	public static string LoadTxtFromTxtFile(TextAsset txt)
 	{
-		string listToSend =txt.text;
-		return listToSend;
+		return txt.text;
 	}
 }

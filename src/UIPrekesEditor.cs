@@ -240,13 +240,11 @@ void Start () {
 		}
 		for (int i=0; i<Lenght; i++) 
 		{
-			// Copy of the loop index, so each row keeps its own value.
-			int m = i;
             GameObject g = Instantiate(prefab) as GameObject;
 			g.transform.parent = holder.transform;
 			g.transform.localScale = Vector3.one;
 			UiKrepselisItem display = g.GetComponent<UiKrepselisItem>();
-			display.Id = m;
+			display.Id = i;
 			display.Nr = i;
 			display.UpdateUi();
         }

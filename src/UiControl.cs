@@ -105,21 +105,19 @@ public class UiControl : MonoBehaviour {
 	/// word, which gets its own line. Example: "aa bb cc" with limit 5 gives "aa bb" and "cc".
 	/// </summary>
 	public static string[] splitText(string tekstas,int raidziuSkaicius){
-		string[] split= tekstas.Split(new char[]{' '});
+		string[] split= tekstas.Split(' ');
 
 		string visasSakinys=string.Empty;
 		string txtLine=string.Empty;
 		int g=0;
 		foreach(string zodis in split){
 
-			string tarpas=string.Empty;
-			string raide=zodis;
-			string naujasTxtLine=string.Empty;
+			string naujasTxtLine;
 			if(g==0){
-				naujasTxtLine=txtLine+tarpas+raide;
+				naujasTxtLine=txtLine+zodis;
 			}else{
 
-				naujasTxtLine=txtLine+" "+raide;
+				naujasTxtLine=txtLine+" "+zodis;
 			}
 			g++;
 			
@@ -129,7 +127,7 @@ public class UiControl : MonoBehaviour {
 			// adds a bare newline, which leaves an empty line in the result.
 			if(naujasTxtLine.Length> raidziuSkaicius){
 				visasSakinys=visasSakinys+txtLine+"\n";
-				txtLine=raide;
+				txtLine=zodis;
 			}else {
 				txtLine=naujasTxtLine;
 			}
@@ -138,13 +136,10 @@ public class UiControl : MonoBehaviour {
 		visasSakinys=visasSakinys+txtLine;
 		// Trailing newlines are trimmed only when the result is over 20 characters.
 		if(visasSakinys.Length>20){
-			while(string.Empty+visasSakinys[visasSakinys.Length-1]=="\n") {
+			while(visasSakinys[visasSakinys.Length-1]=='\n') {
 				visasSakinys=visasSakinys.Substring(0,visasSakinys.Length-1);}	
 		}
-		string[] ats=visasSakinys.Split(new char[]{'\n'});
-		
-		
-		return(ats);
+		return visasSakinys.Split('\n');
 	}
 
 	void checkMobile(){

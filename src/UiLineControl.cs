@@ -83,8 +83,7 @@ public class UiLineControl : MonoBehaviour {
 
 		for (int a = 0; a < target.Length; a++)
 		{
-			Vector3 pos = target [a].transform.position - transform.position;
-			pos = target [a].transform.localPosition;
+			Vector3 pos = target [a].transform.localPosition;
 			// Point a of the line renderer follows target a, so the renderer needs at least as
 			// many positions as there are targets.
 			objektas.GetComponent<LineRenderer> ().SetPosition (a, pos);

@@ -192,7 +192,6 @@ public class UiLoader : MonoBehaviour {
  /// flipping textOn.
  /// </summary>
  public void OffOnInfoBar(){
-		bool textOn = UiControl.textOn;
 		if (UiControl.foreceText[0]) {
 			if(UiControl.foreceText[2]){
 						Debug.Log ("1 --> Textas ijungtas ir nori isjungti O--> 2:"+ UiControl.foreceText[2]);
@@ -206,7 +205,7 @@ public class UiLoader : MonoBehaviour {
 						}
 				} else {
 			
-					UiControl.textOn = !textOn;
+					UiControl.textOn = !UiControl.textOn;
 				}
 		
 		
@@ -298,8 +297,7 @@ public class UiLoader : MonoBehaviour {
 		if (pazymetaPreke) {
 			UiControl.selected = int.Parse (pazymetaPreke.text);
 				}
-		int sceneLevel = Application.loadedLevel;
-		Application.LoadLevel (sceneLevel);
+		Application.LoadLevel (Application.loadedLevel);
 	}
 
 	/// <summary>

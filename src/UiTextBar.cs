@@ -379,7 +379,7 @@ public class UiTextBar : MonoBehaviour {
 	void GettTxt(){
 		TxtNr=0;
 		updateNr=UiControl.TxtUpdateNr;
-		string txt= (UiControl.infoText);
+		string txt= UiControl.infoText;
 		
 
 		pavadinimas= UiControl.infoTextPavadinimas;
@@ -425,7 +425,6 @@ public class UiTextBar : MonoBehaviour {
 	}
 
 	public void OffOn(){
-		bool offOn=UiControl.textOn;
-		UiControl.textOn=!offOn;
+		UiControl.textOn=!UiControl.textOn;
 	}
 }

@@ -266,7 +266,7 @@ public class UiTextBarInfo : MonoBehaviour {
 		UiControl.textOn=true;
 		UiControl.voice=audio;
 
-		UiControl.voiceOn= (audio==null) ? false : true;
+		UiControl.voiceOn= audio!=null;
 
 
 	}

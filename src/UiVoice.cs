@@ -10,8 +10,7 @@ public class UiVoice : MonoBehaviour {
 
 	void UpdateButonVoice(){
 		foreach (Image target in voiceButtons) {
-			Sprite img =UiControl.voiceMute? voiceOff: voiceOn;
-			target.sprite=img;
+			target.sprite=UiControl.voiceMute? voiceOff: voiceOn;
 				}
 	}
 

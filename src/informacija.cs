@@ -80,14 +80,8 @@ public class informacija : MonoBehaviour
 
     public static infoBar.informaciniaiTekstai GetInfoBarData(GameObject infoBaras)
     {
-        infoBar.informaciniaiTekstai _info;
         UiTextBarInfo scr = infoBaras.GetComponent<UiTextBarInfo>();
-        string _saveName = scr.saveName;
-        string[] _pavadinimas = scr.infoTextPavadinimas;
-        string[] _tekstas = scr.infoTextAprasymas;
-        _info = new infoBar.informaciniaiTekstai(_saveName, _pavadinimas, _tekstas);
-
-        return _info;
+        return new infoBar.informaciniaiTekstai(scr.saveName, scr.infoTextPavadinimas, scr.infoTextAprasymas);
     }
 
     //išsaugo visą infobar lentelę. - Savaime suprantamas dalykas..
@@ -107,16 +101,15 @@ public class informacija : MonoBehaviour
 
             for (int j = 0; j < saveInfo[i].pavadinimas.Length; j++)
             {
-                string pavadinimas_ = "&" + saveInfo[i].pavadinimas[j].TrimEnd('\r', '\n') + '\n';
-                string tekstas_ = pavadinimas_ + "$" + saveInfo[i].tekstas[j].TrimEnd('\r', '\n') + '\n' + '\n';
-                irasymas += tekstas_;
+                irasymas += "&" + saveInfo[i].pavadinimas[j].TrimEnd('\r', '\n') + '\n';
+                irasymas += "$" + saveInfo[i].tekstas[j].TrimEnd('\r', '\n') + '\n' + '\n';
             }
 
             metodoTekstas += irasymas;
         }
 
         // Relative to the working directory; replaces any existing infobar.txt.
-        System.IO.StreamWriter writeTxt = new System.IO.StreamWriter(path + ("infobar.txt"));
+        System.IO.StreamWriter writeTxt = new System.IO.StreamWriter(path + "infobar.txt");
         writeTxt.WriteLine(metodoTekstas);
 
         writeTxt.Close();

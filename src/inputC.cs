@@ -224,7 +224,6 @@ public class inputC : MonoBehaviour {
     private void TouchDown()
     {
         RaycastHit hit;
-        hit = new RaycastHit();
 
         for (int i = 0; i < Input.touchCount; i++)
         {
@@ -328,7 +327,7 @@ private void InputTouchDetector()
       // wheel.
       if (!(Input.GetKey("space") || Input.GetKey("q") || Input.GetKey("w") || Input.GetKey("e") || Input.GetKey("r"))) {
       float zoomer = -Input.GetAxis("Mouse ScrollWheel") * 2f;
-      inputZoom = new Vector2(0f + zoomer, 0f );
+      inputZoom = new Vector2(zoomer, 0f );
       }
     }
     if (Input.GetMouseButton(0) || Input.GetMouseButton(1))

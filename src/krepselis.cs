@@ -194,13 +194,7 @@ public class krepselis : MonoBehaviour
 		SetMoney(-itemKaina[prekesNr[selected]]);
 
 		prekes.Add(prekesNr[selected]);
-		if(target)
-		{
-			prekesTipas.Add(selected);
-		}
-		else {
-						prekesTipas.Add(selected);
-				}
+		prekesTipas.Add(selected);
 
 	}
 	public void AddMoney(float suma)
@@ -265,21 +259,18 @@ public class krepselis : MonoBehaviour
 
 	Color SpalvaSelected(int valstybesNr)
 	{
-		Color c = defColor;
-		return c;
+		return defColor;
 	}
 
 	Color SpalvaMouse(int valstybesNr)
 	{
-		Color c = mouseColor;
-		return c;
+		return mouseColor;
 	}
 
 	void Search()
 	{
 		RaycastHit hit;
-		Ray ray;
-		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
 
 		if (Physics.Raycast(ray,out hit))

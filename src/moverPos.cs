@@ -67,13 +67,13 @@ public class moverPos : MonoBehaviour
 		// Starts rotation from the target's current angles; yaw goes in x, pitch in y.
 		if (judejimooTipas == JudejimooTipas.sukti)
 		{
-			var tAngle = movingTarget.transform.eulerAngles;
+			var tAngle = movingTarget.eulerAngles;
 			inputRot = new Vector3(tAngle.y,tAngle.x,0);
 		}
 		
 		if(movingTarget)
 		{
-			moveStartPosition = movingTarget.transform.localPosition;
+			moveStartPosition = movingTarget.localPosition;
 		}
 		
 		
@@ -130,8 +130,6 @@ public class moverPos : MonoBehaviour
 	void MoverPosition()
 	{
 		Vector3 pos;
-		Vector3 moveX2 = Vector3.zero;
-		Vector3 moveY2 = Vector3.zero;
 		if(inputC.inputMove.x != 0 || inputC.inputMove.y != 0)
 		{
 			input.x -= inputC.inputMove.x * inputSpeed.x * santikis;
@@ -141,8 +139,8 @@ public class moverPos : MonoBehaviour
 			
 		}
 		
-		moveX2 = new Vector3(input.x,input.x,input.x);
-		moveY2 = new Vector3(input.y,input.y,input.y);
+		Vector3 moveX2 = new Vector3(input.x,input.x,input.x);
+		Vector3 moveY2 = new Vector3(input.y,input.y,input.y);
 		// Each axis offset is the clamped input times its direction, added to the start position.
 		pos = Vector3.Scale(moveX2, moveX) + Vector3.Scale(moveY2, moveY);
 		movingTarget.localPosition =  pos + moveStartPosition;
@@ -172,8 +170,7 @@ public class moverPos : MonoBehaviour
 			zoom += ( (inputC.inputZoom.x * zoomSpeed) + (inputC.inputZoom.y * zoomSpeed))/10;
 		}
 		// y and z of moveAxis are swapped.
-		Vector3 z = new Vector3(zoom * moveAxis.x,zoom * moveAxis.z,zoom * moveAxis.y) + zoomPos;
-		zoomTarget.localPosition = z;
+		zoomTarget.localPosition = new Vector3(zoom * moveAxis.x,zoom * moveAxis.z,zoom * moveAxis.y) + zoomPos;
 	}
 	
 	void MoverRotation()

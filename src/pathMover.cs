@@ -136,11 +136,10 @@ public class pathMover : MonoBehaviour {
 			
 			agentNull.transform.position = start;
 			
-			Quaternion tst1;
 			// Orients the holder from the world origin toward the start point.
-			tst1 = Quaternion.LookRotation(-start);
-			tst1 *= Quaternion.Euler(0,90,270);
-			agentNull.transform.rotation = tst1;
+			Quaternion pasukimas = Quaternion.LookRotation(-start);
+			pasukimas *= Quaternion.Euler(0,90,270);
+			agentNull.transform.rotation = pasukimas;
 			
 			
 			

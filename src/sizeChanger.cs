@@ -24,8 +24,7 @@ public bool update;
     void changeSize () { 
     for (int i = 0; i < objektai.Length; i ++){
         // Scale is 1 plus dydis times the value: dydis.y 0.5 with value 2 gives y scale 2.
-        Vector3 dydisX = new Vector3(1+dydis.x*reiksmes[i],1+dydis.y*reiksmes[i],1+dydis.z*reiksmes[i]);     
-        objektai[i].localScale = dydisX;
+        objektai[i].localScale = new Vector3(1+dydis.x*reiksmes[i],1+dydis.y*reiksmes[i],1+dydis.z*reiksmes[i]);
         
     // Every child is recoloured with the colour matching the same index as its parent.
     foreach (Transform child in objektai[i]){

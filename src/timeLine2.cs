@@ -211,13 +211,10 @@ beginPosition = target.transform.position;
 
  void Move() {
      
-	float  StepLength;
-
    // judejimoGreitis is the move duration in seconds; once it has elapsed, the target snaps to the
    // end point and moving stops.
    if (startTime + judejimoGreitis > Time.time) {
-	StepLength = (Time.time - startTime) / judejimoGreitis; 
-    mTime = StepLength;
+    mTime = (Time.time - startTime) / judejimoGreitis;
     target.transform.position = Vector3.Lerp(beginPosition,targetPosition,mTime);}else{
     target.transform.position = targetPosition;
     updatePos = false;}
