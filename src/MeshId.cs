@@ -35,7 +35,7 @@ public class MeshId : MonoBehaviour {
 
 	//padaro submeshus vienu sveiku kad butu vienetai
 	public static int[] NrToObject(int nr){
-		int[] objekteNr=new int[]{0, 0};
+		int[] rezultatas=new int[]{0, 0};
 		int objektoNr=0;
 		bool objektoNuskaitymas=true;
 		for(int j=0; j<objektai.Length; j++){
@@ -47,9 +47,9 @@ public class MeshId : MonoBehaviour {
 				objektoNuskaitymas=false;
 			}
 		}
-		objekteNr[0]=objektoNr;
-		objekteNr[1]=nr;
-		return objekteNr;
+		rezultatas[0]=objektoNr;
+		rezultatas[1]=nr;
+		return rezultatas;
 		}
 
 	/// <summary>

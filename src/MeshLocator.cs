@@ -150,18 +150,18 @@ public class MeshLocator : MonoBehaviour {
 		Mesh localMesh = GetMesh(objektai[o] );
 		
 		int[] tris=localMesh.GetTriangles( submesh );
-		int priezastis=6;
+		int zingsnis=6;
 		// The stride is 6 by default. Above 60 indices it keeps about 15 samples: 300 indices give
 		// a stride of 20.
 		if(tris.Length>60){//dideliam trikampiu kiekiui skaiciuojam ne visu tasku vidurki, bet tik dali taskelei sumazinti lagus
-			priezastis=tris.Length/15;
+			zingsnis=tris.Length/15;
 		}
 		Vector3 suradimas=Vector3.zero;
 		Vector3 min= localMesh.vertices[tris[0]];
 		Vector3 max= localMesh.vertices[tris[0]];
 
 		float zemes_spindys=Vector3.Distance(min, Vector3.zero);//pagal pirma taska atstumas iki sferos nuliu
-		for(int ts=0; ts<tris.Length; ts+=priezastis){
+		for(int ts=0; ts<tris.Length; ts+=zingsnis){
 			Vector3 temp=localMesh.vertices[tris[ts]];
 			min=Vector3.Min(temp, min);//paskaiciuojam minima ir maxima skirtą aplink trikampi
 			max=Vector3.Max(temp, max);

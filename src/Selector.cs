@@ -55,13 +55,13 @@ public class Selector : MonoBehaviour {
    if (mesh){
     // A hit gives an index into the whole triangle list. Its three vertex indices are matched
     // against every sub-mesh to find which material it belongs to.
-    int[] trig = new int[]{ mesh.triangles[hit.triangleIndex*3], mesh.triangles[hit.triangleIndex*3+1], mesh.triangles[hit.triangleIndex*3+2]};
+    int[] triangles = new int[]{ mesh.triangles[hit.triangleIndex*3], mesh.triangles[hit.triangleIndex*3+1], mesh.triangles[hit.triangleIndex*3+2]};
     for(int i = 0; i<mesh.subMeshCount;i++){
      // Sub-meshes are scanned fully, so a duplicate triangle resolves to the last matching
      // sub-mesh.
-     int[] trigg = mesh.GetTriangles(i);
-     for(int j = 0; j < trigg.Length; j+=3){
-      if( trigg[j]==trig[0] && trigg[j+1]==trig[1] && trigg[j+2]==trig[2]){
+     int[] submeshTriangles = mesh.GetTriangles(i);
+     for(int j = 0; j < submeshTriangles.Length; j+=3){
+      if( submeshTriangles[j]==triangles[0] && submeshTriangles[j+1]==triangles[1] && submeshTriangles[j+2]==triangles[2]){
        mousePos = i;
       }}}}
   }

@@ -38,13 +38,13 @@ public class UiKrepselisGenerator : MonoBehaviour {
 	public void UpdateUI(){
 		Clear ();
 	
-		int tirames = UiKrepselis.prekes.Count;
+		int kiekis = UiKrepselis.prekes.Count;
 		if(!prefab){
 			return;
 		}
 			// Nr is the position in the basket; sibling order must match because deletion uses the
 			// sibling index.
-			for (int i = 0; i < tirames; i++) {
+			for (int i = 0; i < kiekis; i++) {
 			int j = UiKrepselis.prekes[i];
 			GameObject prekes = Instantiate (prefab)as GameObject;
 			prekes.transform.parent = holder.transform;

@@ -59,13 +59,13 @@ public class UiKrepselisItem : MonoBehaviour {
 						if (prekesKaina && visosPrekes.itemsKaina.Length > id)
 								prekesKaina.text = "Kaina: " + visosPrekes.itemsKaina [id].ToString () + "€";
 						if (prekesValstybe && visosPrekes.itemsKilme.Length > id) {
-								string kilme = visosPrekes.itemsValstybes [visosPrekes.itemsKilme [id]];
+								string valstybe = visosPrekes.itemsValstybes [visosPrekes.itemsKilme [id]];
 								// Country names shorter than two characters are treated as having
 								// no country.
-								if (kilme.Length < 2) {
+								if (valstybe.Length < 2) {
 										prekesValstybe.text = string.Empty;
 								} else {
-										prekesValstybe.text = "Kilmės šails: " + kilme;
+										prekesValstybe.text = "Kilmės šails: " + valstybe;
 								}
 						}
 				}

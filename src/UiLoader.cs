@@ -86,8 +86,8 @@ public class UiLoader : MonoBehaviour {
 
 	void ApskaiciuotiMeniuAtstuma(){
 		float x = end.transform.position.x;
-		float z = end.transform.position.y;
-		UiControl.atstumas = new Vector2( x, z );
+		float y = end.transform.position.y;
+		UiControl.atstumas = new Vector2( x, y );
 	}
 
 	void Update () {

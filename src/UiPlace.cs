@@ -28,13 +28,12 @@ public class UiPlace : MonoBehaviour {
 		if (!objektas)
 			return;
 
-		// This local nr hides the field; the field nr remains the starting index into placeList.
-		int nr = objektas.transform.childCount;
+		int kiekis = objektas.transform.childCount;
 
-		placeList = new GameObject[nr];
+		placeList = new GameObject[kiekis];
 
 
-		for (int a = 0; a < nr; a++)
+		for (int a = 0; a < kiekis; a++)
 			placeList [a] = objektas.transform.GetChild (a).gameObject;
 
 	}

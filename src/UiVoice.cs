@@ -41,12 +41,12 @@ public class UiVoice : MonoBehaviour {
 		if (UiControl.loadLevel [1] == 0) {
 			UiControl.voice = null;
 				}
-		bool voiceOn = (UiControl.voice == null) ? false : true;
+		bool yraBalsas = UiControl.voice != null;
 
 		foreach( Image target in voiceButtons){
-			target.gameObject.transform.parent.gameObject.SetActive(voiceOn);
+			target.gameObject.transform.parent.gameObject.SetActive(yraBalsas);
 				}
-		if (voiceOn)
+		if (yraBalsas)
 			levelLoaded = Application.loadedLevel;
 
 	}

@@ -162,7 +162,7 @@ public class chartShow : MonoBehaviour {
 
 		// Creates the 12 rainfall bars, the 12 temperature points and the 11 segments between the
 		// points; UpdateMM and UpdateC only resize and move them afterwards.
-		float partintBy = ekranoDydis.x/12;
+		float partintBx = ekranoDydis.x/12;
 		float zeromas = ekranoDydis.y/2;
 		// sukuriam linijas ppag kiekvieno menesio
 		for (int i=0; i<12; i++) {
@@ -181,7 +181,7 @@ public class chartShow : MonoBehaviour {
 			g.transform.SetParent(lentele.transform);
 			// Bottom-centre pivot, so the bars grow upward from the baseline.
 			rect.pivot = new Vector2(0.5f, 0f);
-			g.transform.localPosition = new Vector3(partintBy/2+i*partintBy,0,0);
+			g.transform.localPosition = new Vector3(partintBx/2+i*partintBx,0,0);
 			SetSize(rect, new Vector2(mmLineStoris, ekranoDydis.y));
 		}
 		// sukuriam linijas ppag kiekvieno menesio
@@ -199,7 +199,7 @@ public class chartShow : MonoBehaviour {
 			im.color = cLineSpalva; // mm linijos
 			g.name = "temperatura"+i;
 			g.transform.SetParent(lentele.transform);
-			g.transform.localPosition = new Vector3(partintBy/2+i*partintBy,zeromas,0);
+			g.transform.localPosition = new Vector3(partintBx/2+i*partintBx,zeromas,0);
 			SetSize(rect, new Vector2(cLineStoris, cLineStoris));
 		}
 

@@ -44,8 +44,8 @@ public class infoMapGenerator : MonoBehaviour {
         // colours as there are names.
         foreach (Transform a in objekLists) {
         if (a.name == "spalva") {
-        Image imagesss =  a.GetComponentInChildren<Image>();
-        imagesss.color = spalvos[i];
+        Image image =  a.GetComponentInChildren<Image>();
+        image.color = spalvos[i];
         sukurtiSpalvosObjektai[i] = a.gameObject;                   
             }
         }       

@@ -53,12 +53,12 @@ public class informacija : MonoBehaviour
 
     public static infoBar.informaciniaiTekstai[] TextLoader(string txtFile)
     {
-        string[] tekstoIllgis = txtFile.Split('@');
-        infoBar.informaciniaiTekstai[] _info = new infoBar.informaciniaiTekstai[tekstoIllgis.Length];
+        string[] irasai = txtFile.Split('@');
+        infoBar.informaciniaiTekstai[] _info = new infoBar.informaciniaiTekstai[irasai.Length];
 
-        for (int i = 0; i < tekstoIllgis.Length; i++)
+        for (int i = 0; i < irasai.Length; i++)
         {
-            string[] tekstoSplit = tekstoIllgis[i].Split('&');
+            string[] tekstoSplit = irasai[i].Split('&');
             // Strips every newline from the id, including the one SaveText writes after it.
             string id = tekstoSplit[0].Replace("\n", string.Empty);
             id = id.TrimEnd('\r', '\n');
@@ -67,9 +67,9 @@ public class informacija : MonoBehaviour
             string[] tekstas = new string[tekstoSplit.Length - 1];
             for (int j = 1; j < tekstoSplit.Length; j++)
             {
-                string[] tekstoSplit1 = tekstoSplit[j].Split('$');
-                pavadinimas[j - 1] = tekstoSplit1[0].TrimEnd('\r', '\n');
-                tekstas[j - 1] = tekstoSplit1[1].TrimEnd('\r', '\n');
+                string[] pavadinimasIrTekstas = tekstoSplit[j].Split('$');
+                pavadinimas[j - 1] = pavadinimasIrTekstas[0].TrimEnd('\r', '\n');
+                tekstas[j - 1] = pavadinimasIrTekstas[1].TrimEnd('\r', '\n');
             }
 
             _info[i] = new infoBar.informaciniaiTekstai(id, pavadinimas, tekstas);

@@ -158,9 +158,9 @@ public class inputC : MonoBehaviour {
         // example, 10 px on 1080 gives about 1.11.
         float hAxis = inputTemp.x / resolution * 120;
         float vertAxis = inputTemp.y / resolution * 120;
-        float limitlimit = 2;
-        hAxis = Mathf.Clamp(hAxis, -limitlimit, limitlimit);
-        vertAxis = Mathf.Clamp(vertAxis, -limitlimit, limitlimit);
+        float limit = 2;
+        hAxis = Mathf.Clamp(hAxis, -limit, limit);
+        vertAxis = Mathf.Clamp(vertAxis, -limit, limit);
 
         input = new Vector2(hAxis, vertAxis);
         inputMove = new Vector2(hAxis, vertAxis);
@@ -301,27 +301,27 @@ private void InputTouchDetector()
   
   private void InputMouseDetector(){
     // Mouse deltas are clamped to ±3 so fast flicks do not overshoot.
-    float detektorius = Input.GetAxis("Mouse X");
-    if (detektorius > 3)
-      detektorius = 3f;
-    if (detektorius < -3f)
-      detektorius = -3f;
-    float distectorius2 = Input.GetAxis("Mouse Y");
-    if (distectorius2 > 3)
-      distectorius2 = 3f;
-    if (distectorius2 < -3f)
-      distectorius2 = -3f;
-    input = new Vector2(detektorius, distectorius2);
+    float detektoriusX = Input.GetAxis("Mouse X");
+    if (detektoriusX > 3)
+      detektoriusX = 3f;
+    if (detektoriusX < -3f)
+      detektoriusX = -3f;
+    float detektoriusY = Input.GetAxis("Mouse Y");
+    if (detektoriusY > 3)
+      detektoriusY = 3f;
+    if (detektoriusY < -3f)
+      detektoriusY = -3f;
+    input = new Vector2(detektoriusX, detektoriusY);
     if(Screen.width - Input.mousePosition.x< simpleLimits.x) return;//palauk kolei skridimas neis
     if (Input.GetMouseButton(0))      {
         if (UISelected()) return;
-        inputMove = new Vector2(detektorius, distectorius2);
+        inputMove = new Vector2(detektoriusX, detektoriusY);
     }    else    {
       inputZoom = new Vector2(0f, 0f);
       inputMove = StopInputMove(inputMove);
     }
     if (Input.GetMouseButton(1))      {
-      inputZoom = new Vector2(detektorius, distectorius2);
+      inputZoom = new Vector2(detektoriusX, detektoriusY);
     }    else    {
       // Holding space, q, w, e or r keeps the previous inputZoom instead of reading the scroll
       // wheel.
@@ -333,7 +333,7 @@ private void InputTouchDetector()
     if (Input.GetMouseButton(0) || Input.GetMouseButton(1))
     {
       // Motion past 0.05 either way sets peleJuda.
-      if (Mathf.Abs(distectorius2) > 0.05f || Mathf.Abs(detektorius) > 0.05f)
+      if (Mathf.Abs(detektoriusY) > 0.05f || Mathf.Abs(detektoriusX) > 0.05f)
         peleJuda = true;
     }
     else { peleJuda = false; }

@@ -286,7 +286,7 @@ public class krepselis : MonoBehaviour
 			{
 				// Vertex indices of the hit triangle, looked up in each submesh to find which
 				// region the pointer is over.
-				int[] triangl1 = new int[]{mesh.triangles[hit.triangleIndex*3],
+				int[] triangles = new int[]{mesh.triangles[hit.triangleIndex*3],
 					mesh.triangles[hit.triangleIndex*3+1],
 					mesh.triangles[hit.triangleIndex*3+2]
 				};
@@ -294,14 +294,14 @@ public class krepselis : MonoBehaviour
 				
 				for (int i = 0; i< mesh.subMeshCount; i++)
 				{
-					int[] triangl2 = mesh.GetTriangles(i);
+					int[] submeshTriangles = mesh.GetTriangles(i);
 					
 					
 					
 					
-					for(int j = 0 ; j<triangl2.Length; j+=3)
+					for(int j = 0 ; j<submeshTriangles.Length; j+=3)
 					{
-						if(triangl2[j] == triangl1[0] && triangl2[j+1] == triangl1[1] && triangl2[j+2] == triangl1[2])
+						if(submeshTriangles[j] == triangles[0] && submeshTriangles[j+1] == triangles[1] && submeshTriangles[j+2] == triangles[2])
 						{
 							mousePos = i;
 							if(inputC.click) 

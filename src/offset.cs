@@ -44,14 +44,14 @@ public class offset : MonoBehaviour {
 	}
 
 	void textureAnim(float offset) {
-		Vector2 y = new Vector2 (offset * offsetAxis.x, offset * offsetAxis.y );
-		renderer.material.SetTextureOffset ("_MainTex", y);
+		Vector2 poslinkis = new Vector2 (offset * offsetAxis.x, offset * offsetAxis.y );
+		renderer.material.SetTextureOffset ("_MainTex", poslinkis);
 	}
 
 	void secondTextureAnim(float offset) {
 		// The second texture offset is always taken as non-negative.
-		Vector2 y = new Vector2 (Mathf.Abs(offset * offsetAxis.x), Mathf.Abs(offset * offsetAxis.y) );
-		renderer.material.SetTextureOffset ("_Spalva", y);
+		Vector2 poslinkis = new Vector2 (Mathf.Abs(offset * offsetAxis.x), Mathf.Abs(offset * offsetAxis.y) );
+		renderer.material.SetTextureOffset ("_Spalva", poslinkis);
 	}
 
 }

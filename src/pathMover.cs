@@ -115,13 +115,13 @@ public class pathMover : MonoBehaviour {
 		
 		if(flat)
 		{
-			int ielementas = list.Length;
+			int taskuKiekis = list.Length;
 			
-			int ielementasP = (startPoint + 1 ) % ielementas;
+			int kitasTaskas = (startPoint + 1 ) % taskuKiekis;
 			
 			// Indices wrap, so the flat path loops from the last point back to the first.
-			start = list[startPoint%ielementas].transform.position;
-			end = list[ielementasP].transform.position;
+			start = list[startPoint%taskuKiekis].transform.position;
+			end = list[kitasTaskas].transform.position;
 			
 			agent.transform.position = start;
 		}
