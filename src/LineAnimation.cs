@@ -63,7 +63,7 @@ public class LineAnimation : MonoBehaviour {
 		// Names of two characters or fewer leave the object name as it is; longer ones keep only
 		// the first word.
 		if( pavadinimas.Length >2)
-		gameObject.name = pavadinimas.Split(" "[0])[0];
+		gameObject.name = pavadinimas.Split(' ')[0];
 	}
 
 

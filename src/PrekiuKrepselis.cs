@@ -62,7 +62,7 @@ public void AddMoney (float suma) {
     
     money += suma;
     // Rounds to cents so repeated float adds do not show long decimals: 12.3456 becomes 12.35.
-    money = Mathf.Round (money * 100) / 100;;
+    money = Mathf.Round (money * 100) / 100;
 }
 
 void UpdateKrepseli(){

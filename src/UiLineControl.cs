@@ -61,7 +61,7 @@ public class UiLineControl : MonoBehaviour {
 
 				// Only the first word of the label names the object, so "Left arm" becomes
 				// "line-Left".
-				item.gameObject.name = "line-"+ pavadinimas[a].Split(" "[0])[0];
+				item.gameObject.name = "line-"+ pavadinimas[a].Split(' ')[0];
 			}
 
 			// Entries beyond the level array are numbered from one by their child order, so child

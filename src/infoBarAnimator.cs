@@ -103,7 +103,7 @@ public class infoBarAnimator : MonoBehaviour {
 		// Every editor panel is hidden first, then only those whose text arrays are non-empty are
 		// shown again.
 		if (editTekst) {
-			editTekst.transform.parent.gameObject.SetActive(false);;
+			editTekst.transform.parent.gameObject.SetActive(false);
 		}
 		if (editInfoName) {
 			editInfoName.transform.parent.gameObject.SetActive(false);
@@ -113,17 +113,17 @@ public class infoBarAnimator : MonoBehaviour {
 		}
 
 		if (editSaveBut) {
-			editSaveBut.SetActive(false);;
+			editSaveBut.SetActive(false);
 		}
 
 		if (edit) {
 			UpdateEdtiText();
 			
 			if (editSaveBut) {
-				editSaveBut.SetActive(true);;
+				editSaveBut.SetActive(true);
 			}
 			if (editTekst && tekstai.Length>0) {
-				editTekst.transform.parent.gameObject.SetActive(true);;
+				editTekst.transform.parent.gameObject.SetActive(true);
 			}
 			if (editInfoName && infoTextPavadinimas.Length>0) {
 				editInfoName.transform.parent.gameObject.SetActive(true);

@@ -80,13 +80,13 @@ public class inputC : MonoBehaviour {
 
             if (Input.GetTouch(0).phase == TouchPhase.Moved)
             {
-                zinute = ("PIRSTAS JUDA");
+                zinute = "PIRSTAS JUDA";
             }
 
             if (Input.GetTouch(0).phase == TouchPhase.Began)
             {   // spausta
                 clickTime = Time.time + moveTime;
-                zinute = ("START");
+                zinute = "START";
             }
 
             if (Input.GetTouch(0).phase == TouchPhase.Ended)
@@ -96,9 +96,9 @@ public class inputC : MonoBehaviour {
                 if (clickTime > Time.time)
                 {
                     click = true;
-                    zinute = ("PASPAUSTA");
+                    zinute = "PASPAUSTA";
                 }
-                else { zinute = ("PER ILGAI"); }
+                else { zinute = "PER ILGAI"; }
             }
         }
     }

@@ -121,7 +121,7 @@ void ImportValstybes () {
    return;
    }
     // Split on newline only; any carriage returns remain on each entry.
-    valstybiuSarasas = valstybes.text.Split ("\n" [0]);
+    valstybiuSarasas = valstybes.text.Split ('\n');
     itemsValstybes = valstybiuSarasas;
     
 }
