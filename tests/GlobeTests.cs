@@ -75,7 +75,7 @@ public class GlobeTests : Scene
         return rotate;
     }
 
-    // J11: clicks pick regions across two MeshId targets; values, highlight and ClearData colour them.
+    // Clicks pick regions across two MeshId targets; values, highlight and ClearData colour them.
     [Fact]
     public void MapReaderPicksAndColoursRegions()
     {
@@ -106,7 +106,7 @@ public class GlobeTests : Scene
         Is(Def, RegionColor(2));
     }
 
-    // J12: the camera pivot starts facing startId, turns to a picked country and hands back to moverPos.
+    // The camera pivot starts facing startId, turns to a picked country and hands back to moverPos.
     [Fact]
     public void WorldRotateTurnsToThePickedCountry()
     {
@@ -140,7 +140,7 @@ public class GlobeTests : Scene
         Assert.Equal(1, rotate.Id);
     }
 
-    // J13: basket item origins get values; picking one selects, highlights and turns to it; delete rebuilds.
+    // Basket item origins get values; picking one selects, highlights and turns to it; delete rebuilds.
     [Fact]
     public void BasketOriginsOnTheGlobe()
     {
@@ -189,7 +189,7 @@ public class GlobeTests : Scene
         Is(valued, RegionColor(3));
     }
 
-    // J14: Mapper's data sets scale and colour map regions; hover shows the texts, click loads the level.
+    // Mapper's data sets scale and colour map regions; hover shows the texts, click loads the level.
     [Fact]
     public void MapperShowsDataSetsOnRegions()
     {
@@ -248,7 +248,7 @@ public class GlobeTests : Scene
         Assert.Equal(3, Application.loadedLevel);
     }
 
-    // J19: the legend is built in edit mode; in play it marks the map on show and fits the screen.
+    // The legend is built in edit mode; in play it marks the map on show and fits the screen.
     [Fact]
     public void MapLegendBuiltInEditModeFollowsTheMap()
     {
@@ -296,7 +296,7 @@ public class GlobeTests : Scene
         Assert.Equal(50 + 80 * 2 + 50, info.ilgis);
     }
 
-    // J21: sizeChanger scales each bar by its value and colours its children.
+    // sizeChanger scales each bar by its value and colours its children.
     [Fact]
     public void SizeChangerScalesAndColoursBars()
     {

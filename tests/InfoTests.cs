@@ -51,7 +51,6 @@ public class InfoTests : Scene
 		Input.SetKey(key, false); Host.Frame();
 	}
 
-	// J22
 	[Fact]
 	public void InfoBarShowsPagesDotsAndButtonsAndOpensByTextOn()
 	{
@@ -98,7 +97,6 @@ public class InfoTests : Scene
 		Assert.Equal(Long, bar.infoText.text);
 	}
 
-	// J23
 	[Fact]
 	public void VoicePlaysWhileOpenMutesResumesAndAPushedVoicePlaysOnce()
 	{
@@ -157,7 +155,6 @@ public class InfoTests : Scene
 		Assert.False(bar.audioSource.isPlaying);
 	}
 
-	// J24
 	[Fact]
 	public void EditorStoresTypedTextsAndSavesThemInBothForms()
 	{
@@ -203,7 +200,6 @@ public class InfoTests : Scene
 		});
 	}
 
-	// J25
 	[Fact]
 	public void InfoBarAnimatorShowsTextAndPanelAndSavesTexts()
 	{
@@ -265,7 +261,6 @@ public class InfoTests : Scene
 		});
 	}
 
-	// J26
 	[Fact]
 	public void InfoBundleFetchesItsCopyKeepsTheBundleOnErrorAndInfoCatchSavesIt()
 	{
@@ -318,7 +313,6 @@ public class InfoTests : Scene
 		});
 	}
 
-	// J27
 	[Fact]
 	public void MusicKeepsVolumeAndTimeAcrossScenesAndUiAudioToggles()
 	{

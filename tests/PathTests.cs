@@ -14,7 +14,7 @@ public class PathTests : Scene
 
     static bool Near(Quaternion a, Quaternion b) { return Quaternion.Angle(a, b) < 0.1f; }
 
-    // J41: DORotate turns `rotation` degrees on local X every `duration`, each loop from the start, endlessly.
+    // DORotate turns `rotation` degrees on local X every `duration`, each loop from the start, endlessly.
     [Fact]
     public void RotationHelperTurnsOnLocalXForever()
     {
@@ -26,7 +26,7 @@ public class PathTests : Scene
         Assert.True(Near(Quaternion.Euler(0, 30, 0) * Quaternion.Euler(22.5f, 0, 0), helper.transform.localRotation));
     }
 
-    // J42: the path waits paused, with its GUI, until the Up arrow.
+    // The path waits paused, with its GUI, until the Up arrow.
     [Fact]
     public void CameraInputDemoWaitsForUpArrow()
     {
@@ -50,7 +50,7 @@ public class PathTests : Scene
         Assert.Empty(Host.drawn);
     }
 
-    // J43: right and left scrub the tween within its duration; left turns the walker round.
+    // Right and left scrub the tween within its duration; left turns the walker round.
     [Fact]
     public void PathInputDemoScrubsTheTween()
     {
@@ -86,7 +86,7 @@ public class PathTests : Scene
         Assert.Equal(0, animator.GetFloat("Speed"));
     }
 
-    // J44: one particle every 0.2 s, turned by the object's yaw plus modRotation.
+    // One particle every 0.2 s, turned by the object's yaw plus modRotation.
     [Fact]
     public void PathIndicatorEmitsTurnedParticles()
     {
@@ -103,7 +103,7 @@ public class PathTests : Scene
         Assert.All(particles.emitted, p => Assert.Equal(120 * Mathf.Deg2Rad, p.rotation, 4));
     }
 
-    // J45: one switcher across loads, wrapping buttons, and the floor tiles on again.
+    // One switcher across loads, wrapping buttons, and the floor tiles on again.
     [Fact]
     public void ShowcaseGuiSwitchesScenesWithOneInstance()
     {

@@ -53,7 +53,7 @@ public class PickingTests : Scene
         Assert.True(Mathf.Abs(expected.r - actual.r) + Mathf.Abs(expected.g - actual.g) + Mathf.Abs(expected.b - actual.b) < 0.01f, expected + " != " + actual);
     }
 
-    // J15: MeshId numbers the regions of both targets, generate puts a label cube at each region's
+    // MeshId numbers the regions of both targets, generate puts a label cube at each region's
     // centre into a fresh LabelId holder, and in edit a click moves the hit region's label there.
     [Fact]
     public void GenerateLabelsEveryRegionAndEditMovesTheClickedOne()
@@ -100,7 +100,7 @@ public class PickingTests : Scene
         Near(-RightHit.normalized, label[1].transform.forward);
     }
 
-    // J16: Selector tints the hovered region's material and gives the previous one defColor back.
+    // Selector tints the hovered region's material and gives the previous one defColor back.
     [Fact]
     public void SelectorTintsTheHoveredRegionAndRestoresThePrevious()
     {
@@ -125,7 +125,7 @@ public class PickingTests : Scene
         Near(Color.green, m[1].color);
     }
 
-    // J17: live selectorObjeect tints the listed object under the pointer and restores it when the
+    // Live selectorObjeect tints the listed object under the pointer and restores it when the
     // pointer leaves; a click (not through UI) selects the item with the menu's offset, opens the
     // menu and shows the object's (remapped) text in the info bar.
     [Fact]
@@ -186,7 +186,7 @@ public class PickingTests : Scene
         Assert.True(bar.GetBool("OffOn"));
     }
 
-    // J18: SelectGo fades toward selectColor while hovered and back after the pointer leaves; a
+    // SelectGo fades toward selectColor while hovered and back after the pointer leaves; a
     // click while hovered loads its level.
     [Fact]
     public void SelectGoFadesOnHoverAndClickLoadsItsLevel()
@@ -228,7 +228,7 @@ public class PickingTests : Scene
         Assert.NotNull(GameObject.Find("level 2"));
     }
 
-    // J20: worldMover puts the current marker where a click hits the globe, standing upright on it
+    // worldMover puts the current marker where a click hits the globe, standing upright on it
     // (turned toward the centre); a right click moves on to the next marker and places it.
     [Fact]
     public void WorldMoverPlacesMarkersOnTheGlobe()

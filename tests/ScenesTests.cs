@@ -28,7 +28,7 @@ public class ScenesTests : Scene
         return Object.FindObjectsOfType<UiLoader>()[0];
     }
 
-    // J1: the persistent UiLoader walks the scene groups through Application.LoadLevel.
+    // The persistent UiLoader walks the scene groups through Application.LoadLevel.
     [Fact]
     public void NextLoadsTheNextGroupAndBackReturns()
     {
@@ -48,7 +48,7 @@ public class ScenesTests : Scene
         Assert.Equal("0.0-A0", info.text);
     }
 
-    // J1: in a player build Escape goes back one step, and quits at the root.
+    // In a player build Escape goes back one step, and quits at the root.
     [Fact]
     public void EscapeGoesBackThenQuitsAtTheRoot()
     {

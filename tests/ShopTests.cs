@@ -37,7 +37,6 @@ public class ShopTests : Scene
         Assert.Equal(3, Application.loadedLevel);
     }
 
-    // J2
     [Fact]
     public void MenuButtonsFromTheSceneList()
     {
@@ -63,7 +62,6 @@ public class ShopTests : Scene
         Assert.Equal(1, Application.loadedLevel);
     }
 
-    // J3
     [Fact]
     public void ItemPanelFollowsTheSelectionAndBuys()
     {
@@ -94,7 +92,6 @@ public class ShopTests : Scene
         Assert.Equal(3, Application.loadedLevel);
     }
 
-    // J4
     [Fact]
     public void BasketRowsDeleteAndF2FillsTheBasket()
     {
@@ -125,7 +122,6 @@ public class ShopTests : Scene
         Assert.Equal(new[] { 1 }, UiKrepselis.prekes);
     }
 
-    // J5
     [Fact]
     public void CartButtonsNeedItems()
     {
@@ -145,7 +141,6 @@ public class ShopTests : Scene
         Assert.False(cart.interactable);
     }
 
-    // J6
     [Fact]
     public void CatalogueReadsItsTextAssetsOnce()
     {
@@ -167,7 +162,6 @@ public class ShopTests : Scene
         Assert.Equal(new[] { "Lietuva", "Latvija" }, visosPrekes.itemsValstybes);
     }
 
-    // J7
     [Fact]
     public void ItemEditorStoresTypedValuesAndFiles()
     {
@@ -217,7 +211,6 @@ public class ShopTests : Scene
         }
     }
 
-    // J8
     [Fact]
     public void ObjectPickOpensItemAfterOneSecond()
     {
@@ -253,7 +246,6 @@ public class ShopTests : Scene
         Assert.False(PrekiuKrepselis.offOn);
     }
 
-    // J9
     [Fact]
     public void RegionPickTintsAndOpensItem()
     {
@@ -289,7 +281,6 @@ public class ShopTests : Scene
         BackTwice(shop.BackButton);
     }
 
-    // J10
     [Fact]
     public void LevelButtonsReachTheirScenes()
     {

@@ -40,7 +40,7 @@ public class TimelineTests : Scene
         return show;
     }
 
-    // J28: timeLine2 builds markers from its prefab, slides its target and tells the info bars.
+    // timeLine2 builds markers from its prefab, slides its target and tells the info bars.
     [Fact]
     public void TimelinePlacesMarkersAndStepsThroughYears()
     {
@@ -98,7 +98,7 @@ public class TimelineTests : Scene
         Assert.Equal(new[] { false, false, true }, m.Select(b => b.GetComponent<timeLineButton>().img.activeSelf));
     }
 
-    // J28: uiCopyTime, an edit-mode tool, copies another timeline's years once per tick of atnaujinti.
+    // uiCopyTime, an edit-mode tool, copies another timeline's years once per tick of atnaujinti.
     [Fact]
     public void CopyTimeTakesYearsOnceInEditMode()
     {
@@ -127,7 +127,7 @@ public class TimelineTests : Scene
         Assert.Equal(new[] { "2020" }, to.metai);
     }
 
-    // J29: timeLINE lays out a copy of startObj per entry and the slider steps through them.
+    // timeLINE lays out a copy of startObj per entry and the slider steps through them.
     [Fact]
     public void TimeLineCopiesTabsAndSliderStepsEntries()
     {
@@ -174,7 +174,7 @@ public class TimelineTests : Scene
         Assert.Equal(texts[0], Txt(line.aprasymasTextObect));
     }
 
-    // J30: chartShow draws the grid, the rainfall bars and the temperature curve of the chosen place.
+    // chartShow draws the grid, the rainfall bars and the temperature curve of the chosen place.
     [Fact]
     public void ChartDrawsPlaceAndSwitchesWithAnimation()
     {
@@ -220,7 +220,7 @@ public class TimelineTests : Scene
         Assert.False(chart.animacija.GetBool("OffOn"));
     }
 
-    // J31: hovering tints a body part, a click shows its marker, line and text, a second click toggles.
+    // Hovering tints a body part, a click shows its marker, line and text, a second click toggles.
     [Fact]
     public void SelectorTintsAndClickShowsPart()
     {
@@ -281,7 +281,7 @@ public class TimelineTests : Scene
         Assert.Equal(1, direct.selected);
     }
 
-    // J31: in edit mode UiLineControl names and numbers the lines, LineAnimation draws them to the label.
+    // In edit mode UiLineControl names and numbers the lines, LineAnimation draws them to the label.
     [Fact]
     public void LineControlSetsUpLinesInEditMode()
     {

@@ -12,7 +12,7 @@ public class ToolsTests : Scene
     static Touch Moved(float x, float dx, float dy) { return new Touch { phase = TouchPhase.Moved, position = new Vector2(x, 300), deltaPosition = new Vector2(dx, dy) }; }
     static void Mouse(bool down, int frames = 1) { Input.SetMouseButton(0, down); Host.Frames(frames); }
 
-    // J32: inputC turns mouse and touch into click, pan and zoom.
+    // inputC turns mouse and touch into click, pan and zoom.
     [Fact]
     public void InputCClicksDragsZoomsAndPansByTouch()
     {
@@ -57,7 +57,7 @@ public class ToolsTests : Scene
         Assert.Equal(Vector2.zero, inputC.inputMove);
     }
 
-    // J33: moverPos turns, moves and zooms from inputC's statics.
+    // moverPos turns, moves and zooms from inputC's statics.
     [Fact]
     public void MoverPosTurnsMovesAndZoomsWithinLimits()
     {
@@ -90,7 +90,7 @@ public class ToolsTests : Scene
         Near(new Vector3(0, 0, -2), zoomer.position);
     }
 
-    // J34: the small camera helpers.
+    // The small camera helpers.
     [Fact]
     public void CameraHelpersClipFaceSplitDisableAndScroll()
     {
@@ -122,7 +122,7 @@ public class ToolsTests : Scene
         Assert.Equal(0.5f, cam.rect.width, 4);
     }
 
-    // J35: pathMover, flat and on the globe.
+    // pathMover, flat and on the globe.
     [Fact]
     public void PathMoverWalksAndLoopsTheList()
     {
@@ -152,7 +152,7 @@ public class ToolsTests : Scene
         Near(new Vector3(0.2f, 0, 0), flat.agent.transform.position);
     }
 
-    // J36: show/hide and animator switch buttons, and the start selection.
+    // Show/hide and animator switch buttons, and the start selection.
     [Fact]
     public void ShowHideSwitchesAndStartSelection()
     {
@@ -189,7 +189,7 @@ public class ToolsTests : Scene
         Near(new Vector3(3, 0, 0), made.position);
     }
 
-    // J37: uiEditor switches edit tools on and off; Tab reloads the level in the other mode.
+    // uiEditor switches edit tools on and off; Tab reloads the level in the other mode.
     [Fact]
     public void EditModeSwitchesToolsAndTabReloads()
     {
@@ -225,7 +225,7 @@ public class ToolsTests : Scene
         shows(false);
     }
 
-    // J38: UiPlanas, ticked in edit mode, lays out the plan's and the legend's buttons.
+    // UiPlanas, ticked in edit mode, lays out the plan's and the legend's buttons.
     [Fact]
     public void ShopPlanButtonsGetNumbersNamesAndColours()
     {
@@ -271,7 +271,7 @@ public class ToolsTests : Scene
         Assert.False(plan.knopkesLayout[2].tekstas.enabled);
     }
 
-    // J39: MonsterContainer saves and loads XML; a DTD is refused.
+    // MonsterContainer saves and loads XML; a DTD is refused.
     [Fact]
     public void MonsterXmlRoundTripsAndRefusesDtd()
     {
@@ -290,7 +290,7 @@ public class ToolsTests : Scene
         finally { File.Delete(file); }
     }
 
-    // J40: TxtLoader writes and reads texts under text/ of the working directory.
+    // TxtLoader writes and reads texts under text/ of the working directory.
     [Fact]
     public void TxtLoaderRoundTripsListsAndTexts()
     {
