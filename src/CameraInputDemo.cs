@@ -4,13 +4,13 @@ using SWS;
 
 public class CameraInputDemo : MonoBehaviour
 {
-    SWS.splineMove myMove;
+    splineMove myMove;
     public string infoText = "Welcome to this customized input example";
 
 	// Use this for initialization
 	void Start () 
     {
-        myMove = gameObject.GetComponent<SWS.splineMove>();
+        myMove = gameObject.GetComponent<splineMove>();
         myMove.StartMove();
         myMove.Pause(0f);
 	}

@@ -64,9 +64,7 @@ public class MeshId : MonoBehaviour {
 	}
 
 	public static GameObject NrToGameObject(int nr){
-		int[] objectoNumeris=NrToObject(nr);
-		GameObject objektoGameObject=objektai[objectoNumeris[0]];
-		return objektoGameObject;
+		return objektai[NrToObject(nr)[0]];
 	}
 
 	//Suranda valstybe ant mesho

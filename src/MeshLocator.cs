@@ -181,8 +181,7 @@ public class MeshLocator : MonoBehaviour {
 		if(dydis<0.2f){
 			dydis=0.2f;
 		}
-		Vector3 dydis2= new Vector3(dydis, dydis, dydis);
-		uzrasymui.transform.localScale=dydis2;
+		uzrasymui.transform.localScale=new Vector3(dydis, dydis, dydis);
 		uzrasymui.transform.parent=laikytojas;
 		return uzrasymui; //grazinam kubo transforma
 	}

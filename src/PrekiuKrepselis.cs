@@ -126,9 +126,7 @@ void Selector(){
     selectorObjeect.SearchList();
     }
     if(selectorObjeect.mouseOn){
-    int selectedObjektoNr = selectorObjeect.selected;
-    
-    Click(selectedObjektoNr);
+    Click(selectorObjeect.selected);
     }
 
     
@@ -148,8 +146,7 @@ offOn = true;
 int Preke () {
     
 // With no prekesNr mapping, the item index is selection plus offset.
-int item = (prekesNr.Length == 0 )? selected+offset : prekesNr[selected];
-return item;
+return (prekesNr.Length == 0 )? selected+offset : prekesNr[selected];
 }
 
 void SetupUI () {

@@ -55,7 +55,7 @@ public class TxtLoader : MonoBehaviour
         
         for (int i = 0; i < tekstai.Length; i++)
         {
-            w.WriteLine(string.Empty + tekstai[i]);
+            w.WriteLine(tekstai[i]);
         }
         w.Close();
         Debug.Log("failas išsaugotas: " + path + name + ".txt");
@@ -87,7 +87,7 @@ public class TxtLoader : MonoBehaviour
     {
         StreamWriter w = new StreamWriter(path + name + ".txt");
 
-        w.WriteLine(string.Empty + tekstas);
+        w.WriteLine(tekstas);
         w.Close();
         Debug.Log("failas išsaugotas: " + path + name + ".txt");
     }

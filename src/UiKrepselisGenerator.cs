@@ -45,13 +45,12 @@ public class UiKrepselisGenerator : MonoBehaviour {
 			// Nr is the position in the basket; sibling order must match because deletion uses the
 			// sibling index.
 			for (int i = 0; i < kiekis; i++) {
-			int j = UiKrepselis.prekes[i];
 			GameObject prekes = Instantiate (prefab)as GameObject;
 			prekes.transform.parent = holder.transform;
 			prekes.transform.localScale = Vector3.one;
 			prekes.transform.name = "preke_"+i;
 			UiKrepselisItem itm = prekes.GetComponent<UiKrepselisItem>();
-			itm.Id = j;
+			itm.Id = UiKrepselis.prekes[i];
 			itm.Nr = i;
 					itm.UpdateUi();
 				}

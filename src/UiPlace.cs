@@ -56,11 +56,9 @@ public class UiPlace : MonoBehaviour {
 
 	void UiSelectorUpdate()
 	{
-		int nr2 = placeList.Length;
+		uiselector.bodyObjects = new UiBodyElements[placeList.Length];
 
-		uiselector.bodyObjects = new UiBodyElements[nr2];
-
-		for (int a = 0; a < nr2; a++)
+		for (int a = 0; a < placeList.Length; a++)
 			uiselector.bodyObjects[a] = placeList[a].GetComponent<UiBodyElements>();
 
 	}

@@ -71,8 +71,7 @@ public class krepselis : MonoBehaviour
 
 		if(selectorObjeect.mouseOn)
 		{
-			int obj = selectorObjeect.selected;
-			Click(obj);
+			Click(selectorObjeect.selected);
 		}
 	}
 

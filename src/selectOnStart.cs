@@ -17,9 +17,7 @@ testas = UiControl.selected;
 }
 }
     
-int selected = UiControl.selected;
-
-SukurtiObjekt1(selected);
+SukurtiObjekt1(UiControl.selected);
 
 }
 

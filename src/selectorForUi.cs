@@ -54,10 +54,7 @@ public class selectorForUi : MonoBehaviour {
 			return ;
 
 
-		int pazymetas = selectorObjeect.selected;
-
-
-			SelectItem (pazymetas);
+		SelectItem (selectorObjeect.selected);
 
 
 	}
