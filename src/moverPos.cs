@@ -71,10 +71,7 @@ public class moverPos : MonoBehaviour
 			inputRot = new Vector3(tAngle.y,tAngle.x,0);
 		}
 		
-		if(movingTarget)
-		{
-			moveStartPosition = movingTarget.localPosition;
-		}
+		moveStartPosition = movingTarget.localPosition;
 		
 		
 		
